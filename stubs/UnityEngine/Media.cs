@@ -1,0 +1,213 @@
+// Stand-in for the Unity engine's media components: renderers, animations, sounds, cameras, colliders and textures.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Material
+    {
+        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+
+        public bool HasProperty(string propertyName)
+        {
+            return colors.ContainsKey(propertyName);
+        }
+
+        public Color GetColor(string propertyName)
+        {
+            Color c;
+            colors.TryGetValue(propertyName, out c);
+            return c;
+        }
+
+        public void SetColor(string propertyName, Color color)
+        {
+            colors[propertyName] = color;
+        }
+    }
+
+    public class Renderer : Component
+    {
+        Material shared;
+
+        public Material material
+        {
+            get { return shared ?? (shared = new Material()); }
+            set { shared = value; }
+        }
+    }
+
+    public class AnimationClip : Object
+    {
+        /// <summary>
+        /// Seconds; set by the host or the resource loader.
+        /// </summary>
+        public float length { get; set; }
+    }
+
+    /// <summary>
+    /// A clip plays for its length in scaled time.
+    /// </summary>
+    public class Animation : Behaviour
+    {
+        Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
+        AnimationClip playing;
+        string playingName;
+        float startTime;
+
+        public AnimationClip clip;
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            clips[newName] = clip;
+        }
+
+        public AnimationClip GetClip(string name)
+        {
+            AnimationClip c;
+            clips.TryGetValue(name, out c);
+            return c;
+        }
+
+        public bool Play()
+        {
+            AnimationClip c = clip ?? clips.Values.FirstOrDefault();
+            return c != null && Start(c, clips.FirstOrDefault(p => p.Value == c).Key ?? c.name);
+        }
+
+        public bool Play(string animation)
+        {
+            AnimationClip c = GetClip(animation);
+            return c != null && Start(c, animation);
+        }
+
+        bool Start(AnimationClip c, string clipName)
+        {
+            playing = c;
+            playingName = clipName;
+            startTime = Time.time;
+            return true;
+        }
+
+        public void Stop()
+        {
+            playing = null;
+        }
+
+        public bool isPlaying
+        {
+            get { return playing != null && Time.time - startTime < playing.length; }
+        }
+
+        public bool IsPlaying(string name)
+        {
+            return isPlaying && playingName == name;
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+    }
+
+    public class AudioClip : Object
+    {
+        /// <summary>
+        /// Seconds; read from the sound file by the resource loader.
+        /// </summary>
+        public float length { get; set; }
+    }
+
+    /// <summary>
+    /// A clip plays for its length, or until stopped when it loops; a disabled source stops and does not play.
+    /// </summary>
+    public class AudioSource : Behaviour
+    {
+        bool playing;
+        float startTime;
+
+        public AudioClip clip;
+
+        public bool loop;
+
+        public float volume = 1f;
+
+        public void Play()
+        {
+            playing = clip != null && enabled && gameObject.activeInHierarchy;
+            startTime = Time.realtimeSinceStartup;
+            if (playing)
+            {
+                Debug.Log("AudioSource " + name + " plays " + clip.name + " at volume " + volume);
+            }
+        }
+
+        public void Stop()
+        {
+            playing = false;
+        }
+
+        public bool isPlaying
+        {
+            get { return playing && enabled && (loop || Time.realtimeSinceStartup - startTime < clip.length); }
+        }
+
+        internal override void OnEnabledChanged()
+        {
+            playing = false;
+        }
+    }
+
+    public static class AudioListener
+    {
+        public static float volume = 1f;
+
+        public static bool pause;
+    }
+
+    public class Camera : Behaviour
+    {
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+
+        public bool isTrigger;
+    }
+
+    public class BoxCollider : Collider
+    {
+    }
+
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+
+        public int height { get; protected set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public class Font : Object
+    {
+    }
+
+    public class TextAsset : Object
+    {
+        public string text { get; internal set; }
+    }
+
+    public class GUITexture : Behaviour
+    {
+        public Texture texture;
+
+        public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+    }
+}
