@@ -550,6 +550,26 @@ public static class Config
 
 	public static float endPosForGoldRoad = 100000f;
 
+	public static bool isTip = false;
+
+	public static int letterCount = 0;
+
+	public static string word = string.Empty;
+
+	public static string[] words = new string[] { "speed", "motor", "racer", "drive", "wheel", "brake", "turbo", "track", "climb", "drift" };
+
+	public static string currenDailyMissionLetter = string.Empty;
+
+	public static int CompleteDailyMissions = 0;
+
+	public static int seriesDays = 0;
+
+	public static int dailyMissionDays = 0;
+
+	public static List<int> dailyMissionList = new List<int>();
+
+	public static bool isLoadLetter = false;
+
 	public class ResourcePath
 	{
 		public const string motoRoot = "Moto_V2/";

@@ -79,7 +79,7 @@ public class GamePause : MonoBehaviour
             Config.TestDriveTag = Config.TagStatus.TagByNormal;
         }
 
-        if (Config.competitionType == CompetitionType.MissionModeMission)
+        if (Config.competitionType == RaceCategory.Normal)
         {
             // Scene and mode indices are zero-based and reported one-based, e.g. scene 0, mode 2
             // becomes "1 - 3".
@@ -90,7 +90,7 @@ public class GamePause : MonoBehaviour
         // before the game is stopped and the page switched.
         panelPause.SetActive(false);
         GameControl.StopGame();
-        if (Config.competitionType == CompetitionType.MissionModeMission)
+        if (Config.competitionType == RaceCategory.Normal)
         {
             UISwitcher.SwitchPage(UIPageName.Page6BeginGame);
         }
@@ -105,7 +105,7 @@ public class GamePause : MonoBehaviour
     {
         // Only mission mode restarts in place. Every other mode treats Restart as leaving to the
         // menu, so it also records no analytics failure there.
-        if (Config.competitionType != CompetitionType.MissionModeMission)
+        if (Config.competitionType != RaceCategory.Normal)
         {
             IndexPage(null);
             return;

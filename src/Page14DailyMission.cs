@@ -213,6 +213,7 @@ public class Page14DailyMission : MonoBehaviour {
 	void OnEnable()
 	{
 		GetDailyMissionData();
+		Config.isLoadLetter=true;
 	}
 
 	void Update ()

@@ -39,6 +39,7 @@ public class TitleMenuButton : MonoBehaviour {
         if (setting == null) {
             setting = transform.FindChild("SettingPage").gameObject;
         }
+        RefreshMessage();
     }
 
     /// <summary>

@@ -83,7 +83,7 @@ public class UISwitcher : MonoBehaviour{
     }
     
     private void SwitchToGameOver() {
-        if(Config.competitionType == ModeType.NormalGame)
+        if(Config.competitionType == RaceCategory.Normal)
             SwitchPage(UIPageName.Page7GameOver);
         else {
             ComponentFactory.Get<Page17MainPage>().Reset();
@@ -148,7 +148,7 @@ public class UISwitcher : MonoBehaviour{
             trunToPage(UIPageName.Page4SelectScenes);
             break;
         case UIPageName.Page6BeginGame:
-            if(Config.competitionType == ModeType.NormalGame)
+            if(Config.competitionType == RaceCategory.Normal)
                 trunToPage(UIPageName.Page5ModePage);
             else
                 trunToPage(UIPageName.Page3ShowPage);
