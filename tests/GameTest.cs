@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test gets a fresh world: the engine and every static put back, saved data in a new folder.
+/// Start builds the example's scene, as the program does.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected GameObject root;
+
+    protected GameTest()
+    {
+        EngineHost.Reset(typeof(Config).Assembly, typeof(UILabel).Assembly, typeof(Billing).Assembly, typeof(Scene).Assembly);
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(Application.persistentDataPath))
+        {
+            Directory.Delete(Application.persistentDataPath, true);
+        }
+    }
+
+    protected void Start()
+    {
+        root = Scene.Build();
+        EngineHost.Wait(0.1f);
+    }
+
+    /// <summary>
+    /// Ends this run and starts the program again over the same saved data.
+    /// </summary>
+    protected void Restart()
+    {
+        string data = Application.persistentDataPath;
+        EngineHost.Reset(typeof(Config).Assembly, typeof(UILabel).Assembly, typeof(Billing).Assembly, typeof(Scene).Assembly);
+        Application.persistentDataPath = data;
+        Start();
+    }
+
+    protected GameObject Page(string path)
+    {
+        return root.transform.FindChild("Camera/Pages/" + path).gameObject;
+    }
+
+    protected void Tap(string path)
+    {
+        EngineHost.Tap(Page(path));
+        EngineHost.Wait(0.1f);
+    }
+
+    protected void Back()
+    {
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Wait(0.1f);
+    }
+
+    protected string Text(string path)
+    {
+        return Page(path).GetComponent<UILabel>().text;
+    }
+
+    protected bool Shown(string path)
+    {
+        return Page(path).activeInHierarchy;
+    }
+
+    protected string ActivePage()
+    {
+        Transform pages = root.transform.FindChild("Camera/Pages");
+        return Enumerable.Range(0, pages.childCount).Select(i => pages.GetChild(i).gameObject)
+            .Where(p => p.activeSelf && Enum.IsDefined(typeof(UIPageName), p.name)).Select(p => p.name).LastOrDefault();
+    }
+}
