@@ -10,7 +10,7 @@ public class GameExchange
     /// </summary>
     static int timeout = 12000;
     
-    static string URLConvert = Environment.GetEnvironmentVariable("EXCHANGE_URL") ?? "https://exchange.example";
+    static string URLConvert { get { return Environment.GetEnvironmentVariable("EXCHANGE_URL") ?? "https://exchange.example"; } }
     
     /// <summary>
     /// Sends method 1 and parses the reply into goods counts; returns null on network failure, an

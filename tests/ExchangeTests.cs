@@ -1,0 +1,61 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+public class ExchangeTests : GameTest, IDisposable
+{
+    readonly ExchangeServer server = new ExchangeServer();
+
+    public ExchangeTests()
+    {
+        server.Start();
+        Environment.SetEnvironmentVariable("EXCHANGE_URL", server.Url);
+    }
+
+    void IDisposable.Dispose()
+    {
+        Environment.SetEnvironmentVariable("EXCHANGE_URL", null);
+        server.Dispose();
+        Dispose();
+    }
+
+    [Fact]
+    public void AKnownCodeGrantsItsGoodsOnceAndAnUnknownOneNothing()
+    {
+        server.Add("TESTCODE00000001", 700, 9, 4, 2, 6);
+        Hashtable h = GameExchange.GetExchangeCode("app", "dev", "TESTCODE00000001");
+        Assert.Equal("700", h[GameExchangeConfig.GoodsGoldKey]);
+        Assert.Equal("9", h[GameExchangeConfig.GoodsEmeraldKey]);
+        Assert.Equal("4", h[GameExchangeConfig.GoodsNitrogenKey]);
+        Assert.Equal("2", h[GameExchangeConfig.GoodsInvincibleKey]);
+        Assert.Equal("6", h[GameExchangeConfig.GoodsMissileKey]);
+        Assert.Null(GameExchange.GetExchangeCode("app", "dev", "TESTCODE00000001"));
+        Assert.Null(GameExchange.GetExchangeCode("app", "dev", "UNKNOWNCODE00000"));
+        Assert.Equal(new KeyValuePair<string, string>("1", "UNKNOWNCODE00000"), server.Requests[2]);
+    }
+
+    [Fact]
+    public void WithNoServerListeningItGivesNullWithinItsTimeout()
+    {
+        TcpListener p = new TcpListener(IPAddress.Loopback, 0);
+        p.Start();
+        p.Stop();
+        Environment.SetEnvironmentVariable("EXCHANGE_URL", "http://127.0.0.1:" + ((IPEndPoint)p.LocalEndpoint).Port);
+        Stopwatch w = Stopwatch.StartNew();
+        Assert.Null(GameExchange.GetExchangeCode("app", "dev", "MOTOPROP00000003"));
+        Assert.Null(GameExchange.PostExchangeCode("app", "dev", "MOTOPROP00000003"));
+        Assert.True(w.ElapsedMilliseconds < 12000);
+        Assert.Empty(server.Requests);
+    }
+
+    [Fact]
+    public void PostExchangeCodeSendsMethodTwoAndReturnsNull()
+    {
+        Assert.Null(GameExchange.PostExchangeCode("app", "dev", "MOTOPROP00000003"));
+        Assert.Equal(new[] { new KeyValuePair<string, string>("2", "MOTOPROP00000003") }, server.Requests);
+    }
+}
