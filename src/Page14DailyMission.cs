@@ -408,6 +408,7 @@ public class Page14DailyMission : MonoBehaviour {
 		if(currentDay==1&&Config.letterCount==5)
 		{
 			Config.dailyMissionDays=0;
+			Config.letterCount=0;
 			PlayerGameStatusSys.SetInt(GameDataKey.LetterCount.ToString(),0);
 			Config.seriesDays++;
 			PlayerGameStatusSys.SetInt(GameDataKey.seriesDays.ToString(),Config.seriesDays);
@@ -418,6 +419,7 @@ public class Page14DailyMission : MonoBehaviour {
 		if(currentDay>1||currentDay<0)
 		{
 			Config.dailyMissionDays=0;
+			Config.letterCount=0;
 			PlayerGameStatusSys.SetInt(GameDataKey.LetterCount.ToString(),0);
 			Config.seriesDays=0;
 			PlayerGameStatusSys.SetInt(GameDataKey.seriesDays.ToString(),0);
