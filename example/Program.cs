@@ -60,6 +60,7 @@ public static class Program
                 Console.WriteLine(help);
             }
         }
+        EngineHost.Quit();
         return 0;
     }
 

@@ -40,6 +40,7 @@ public abstract class GameTest : IDisposable
     protected void Restart()
     {
         string data = Application.persistentDataPath;
+        EngineHost.Quit();
         EngineHost.Reset(typeof(Config).Assembly, typeof(UILabel).Assembly, typeof(Billing).Assembly, typeof(Scene).Assembly);
         Application.persistentDataPath = data;
         Start();

@@ -112,6 +112,14 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// Ends the run as the engine does on quitting: the preferences are written.
+        /// </summary>
+        public static void Quit()
+        {
+            PlayerPrefs.Save();
+        }
+
+        /// <summary>
         /// Forgets every object and all engine state, then puts each static field of the given assemblies back
         /// to its initial value.
         /// </summary>
