@@ -135,7 +135,9 @@ public static class Scene
             Child(page, "GamePause/" + path + "/Sprite", Sprite);
         }
         Prompts(Child(page, "Messages", typeof(MessageSys)).GetComponent<MessageSys>(), 5f);
-        Prompts(Child(page, "Tip", typeof(GUITipMessage)).GetComponent<GUITipMessage>(), 1f);
+        GUITipMessage tip = Child(page, "Tip", typeof(GUITipMessage)).GetComponent<GUITipMessage>();
+        tip.letterTexture = ((GameObject)Resources.Load("HintMessage/LetterTip")).GetComponent<GUITexture>();
+        tip.dailyMissionCompleteTexture = ((GameObject)Resources.Load("HintMessage/MissionTip")).GetComponent<GUITexture>();
         Child(page, "Sounds", typeof(BgSoundSys));
         Children(page, "Sounds/", typeof(AudioSource), "goldSource", "letterSource", "overCarSource", "GameOver");
 

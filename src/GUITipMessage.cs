@@ -24,6 +24,7 @@ public class GUITipMessage : MonoBehaviour {
 		if(Config.isTip&&!Config.isCrash&&!letterTexture.animation.isPlaying&&(Time.time-time)>5)
 		{
 			time=Time.time;
+			Config.isTip=false;
 			
 			letter=Instantiate(letterTexture)as GUITexture;
 			// letterCount-1 is the letter just taken; this assumes the count is at least 1 while

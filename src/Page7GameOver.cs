@@ -38,7 +38,8 @@ public class Page7GameOver : UIPageBase {
     void OnDisable()
     {
         unhookBackKey();
-        Girl.gameObject.SetActive(false);     
+        Girl.gameObject.SetActive(false);
+        panel.SetActive(false);     
     }
     /// <summary>
     /// Shows the result panel and saves the ranking and score of the finished race.
@@ -84,6 +85,7 @@ public class Page7GameOver : UIPageBase {
 
     public static void SaveRanking(int modeData,int ranking,bool isThan)
     {
+        NewRecord.SetActive(false);
         // Lower ranking is better; the record updates only when this ranking equals or beats the
         // saved one.
         if (GameConfig.SceneMode.Current.Ranking >= ranking)
