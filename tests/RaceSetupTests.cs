@@ -107,6 +107,12 @@ public class RaceSetupTests : GameTest
         Tap(P4 + "UnLockScenes/Unlock/BtnAll");
         Assert.Equal("Page18StorePage", ActivePage());
         Assert.False(GameConfig.Scenes[3].Unlocked);
+
+        Back();
+        Tap(P4 + "Scenes/BtnScenes3");
+        Billing.AnswerPaidForTest(true);
+        Tap(P4 + "UnLockScenes/Unlock/BtnCurr");
+        Assert.Equal(10000 + pack.Gold, GameConfig.Products.GoldCount);
     }
 
     [Fact]

@@ -52,7 +52,6 @@ namespace UnityEngine
             Time.realtimeSinceStartup += frameTime;
             Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             Input.keys.UnionWith(keys);
             Input.pressed = taps.Count > 0 || click.HasValue;
             GUI.click = click;
@@ -132,7 +131,6 @@ namespace UnityEngine
             labels.Clear();
             buttons.Clear();
             Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
-            Time.frameCount = 0;
             Time.timeScale = 1f;
             Input.keys.Clear();
             Input.pressed = false;

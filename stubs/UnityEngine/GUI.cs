@@ -50,7 +50,5 @@ namespace UnityEngine
     public class GUIStyleState
     {
         public Color textColor;
-
-        public Texture2D background;
     }
 }

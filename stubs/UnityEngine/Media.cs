@@ -171,8 +171,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider

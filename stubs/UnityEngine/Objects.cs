@@ -300,11 +300,6 @@ namespace UnityEngine
         {
             World.invokes.Add(new World.PendingInvoke { target = this, method = methodName, due = Time.time + time });
         }
-
-        public void CancelInvoke()
-        {
-            World.invokes.RemoveAll(i => i.target == this);
-        }
     }
 
     public class Transform : Component

@@ -18,8 +18,6 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
 
         public static float realtimeSinceStartup { get; internal set; }
-
-        public static int frameCount { get; internal set; }
     }
 
     public static class Input
@@ -59,11 +57,6 @@ namespace UnityEngine
             Console.Error.WriteLine(message);
         }
 
-        public static void LogWarning(object message)
-        {
-            Console.Error.WriteLine("Warning: " + message);
-        }
-
         public static void LogError(object message)
         {
             Console.Error.WriteLine("Error: " + message);
@@ -72,12 +65,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
-
-        public static int seed
-        {
-            set { random = new System.Random(value); }
-        }
+        static readonly System.Random random = new System.Random();
 
         public static int Range(int min, int max)
         {
@@ -151,23 +139,6 @@ namespace UnityEngine
             Values[key] = value.ToString();
         }
 
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string v;
-            float result;
-            return Values.TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Values[key] = value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
-        }
-
         public static string GetString(string key)
         {
             return GetString(key, string.Empty);
@@ -187,16 +158,6 @@ namespace UnityEngine
         public static bool HasKey(string key)
         {
             return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
         }
 
         public static void Save()
@@ -423,7 +384,7 @@ namespace UnityEngine
     {
         readonly string className;
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
             this.className = className;
         }
@@ -435,7 +396,7 @@ namespace UnityEngine
                 Console.WriteLine("Android: the quit dialog is shown (for " + string.Join(", ", args) + ")");
                 return;
             }
-            Debug.LogWarning("AndroidJavaObject " + className + " has no method " + methodName);
+            Debug.Log("AndroidJavaObject " + className + " has no method " + methodName);
         }
     }
 

@@ -155,8 +155,6 @@ namespace UnityEngine
 
         public float yMin { get { return y; } }
 
-        public float xMax { get { return x + width; } }
-
         public float yMax { get { return y + height; } }
 
         public void Set(float x, float y, float width, float height)
@@ -166,7 +164,7 @@ namespace UnityEngine
 
         public bool Contains(Vector2 point)
         {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
+            return point.x >= xMin && point.x < x + width && point.y >= yMin && point.y < yMax;
         }
     }
 
