@@ -46,6 +46,27 @@ public abstract class GameTest : IDisposable
         Start();
     }
 
+    /// <summary>
+    /// What the action writes to the console: standard output and the engine's log alike.
+    /// </summary>
+    protected static string Logged(Action action)
+    {
+        StringWriter log = new StringWriter();
+        TextWriter output = Console.Out, error = Console.Error;
+        Console.SetOut(log);
+        Console.SetError(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(output);
+            Console.SetError(error);
+        }
+        return log.ToString();
+    }
+
     protected GameObject Page(string path)
     {
         return root.transform.FindChild("Camera/Pages/" + path).gameObject;

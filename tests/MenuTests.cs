@@ -98,18 +98,7 @@ public class MenuTests : GameTest
         }
         Assert.False(Shown("TitleMenuButton"));
 
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try
-        {
-            Back();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.Contains("quit dialog is shown", output.ToString());
+        Assert.Contains("quit dialog is shown", Logged(Back));
         Assert.Equal("Page1HomePage", Shown());
     }
 

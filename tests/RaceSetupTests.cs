@@ -41,22 +41,6 @@ public class RaceSetupTests : GameTest
         PlayerGameStatusSys.Flush();
     }
 
-    static string Logged(Action a)
-    {
-        var log = new StringWriter();
-        TextWriter err = Console.Error;
-        Console.SetError(log);
-        try
-        {
-            a();
-        }
-        finally
-        {
-            Console.SetError(err);
-        }
-        return log.ToString();
-    }
-
     [Fact]
     public void TracksOpenModesOrTheUnlockPopupAndBackClosesThePopupFirst()
     {

@@ -36,22 +36,6 @@ public class RaceTests : GameTest
         Assert.Equal(prompts, On());
     }
 
-    static string Logged(Action a)
-    {
-        var log = new StringWriter();
-        TextWriter err = Console.Error;
-        Console.SetError(log);
-        try
-        {
-            a();
-        }
-        finally
-        {
-            Console.SetError(err);
-        }
-        return log.ToString();
-    }
-
     static AudioSource Music()
     {
         return ComponentFactory.Get<SoundManager>().audio;
