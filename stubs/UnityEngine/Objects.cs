@@ -55,10 +55,6 @@ namespace UnityEngine
         internal bool active = true;
         internal bool isAsset;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, false)
         {
         }
@@ -140,38 +136,31 @@ namespace UnityEngine
             return components.FirstOrDefault(c => type.IsInstanceOfType(c));
         }
 
-        public T[] GetComponents<T>()
-        {
-            return components.OfType<T>().ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
-            return GetComponentsInChildren<T>(false).FirstOrDefault();
+            return GetComponentsInChildren<T>().FirstOrDefault();
         }
 
+        /// <summary>
+        /// Searches this object and its children, depth first, on active objects only.
+        /// </summary>
         public T[] GetComponentsInChildren<T>()
         {
-            return GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
             List<T> found = new List<T>();
-            Collect(this, includeInactive, found);
+            Collect(this, found);
             return found.ToArray();
         }
 
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> found)
+        static void Collect<T>(GameObject go, List<T> found)
         {
-            if (!includeInactive && !go.activeInHierarchy)
+            if (!go.activeInHierarchy)
             {
                 return;
             }
             found.AddRange(go.components.OfType<T>());
             foreach (Transform child in go.transform.children)
             {
-                Collect(child.gameObject, includeInactive, found);
+                Collect(child.gameObject, found);
             }
         }
 
@@ -193,8 +182,6 @@ namespace UnityEngine
         }
 
         public Animation animation { get { return GetComponent<Animation>(); } }
-
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
         public Camera camera { get { return GetComponent<Camera>(); } }
     }
@@ -222,16 +209,6 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return gameObject.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return gameObject.GetComponentInChildren<T>();
@@ -240,11 +217,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>()
         {
             return gameObject.GetComponentsInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return gameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
         public void SendMessage(string methodName)
@@ -259,9 +231,7 @@ namespace UnityEngine
 
         public Animation animation { get { return gameObject.animation; } }
 
-        public AudioSource audio { get { return gameObject.audio; } }
-
-        public Camera camera { get { return gameObject.camera; } }
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
     }
 
     public class Behaviour : Component
