@@ -66,6 +66,7 @@ public class AlphaFlash : MonoBehaviour
 		if (this.duration >= 0.01f && Time.time > this.startTime + this.delayStart + this.duration)
 		{
 			base.gameObject.SetActive(false);
+			return;
 		}
 		if (this.isIncrease)
 		{
