@@ -1,3 +1,5 @@
+using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class ConfigTests : GameTest
@@ -23,5 +25,27 @@ public class ConfigTests : GameTest
         GameConfig.Modes.CurrentIndex = untimed;
         Config.Reset();
         Assert.Equal(4, Config.currentCupType);
+    }
+
+    [Fact]
+    public void TheChannelIsTheFileFirstLineAndOnItsChannelsLevelOneIsAFirstPlayOnce()
+    {
+        string assets = Path.Combine(Application.persistentDataPath, "assets");
+        Directory.CreateDirectory(assets);
+        File.WriteAllText(Path.Combine(assets, "ae_channel.txt"), " kupai \r\nMM\r\n");
+        Application.streamingAssetsPath = assets;
+        Assert.Equal(ChannelID.KuPai, Config.channelId);
+        Config.Reset();
+        Assert.True(Config.isFirstPlayLevel1);
+        Config.Reset();
+        Assert.False(Config.isFirstPlayLevel1);
+    }
+
+    [Fact]
+    public void AwardRefreshFlagsEveryEntryButZero()
+    {
+        Assert.Equal("0#1#0#1", Config.AwardRefresh(new[] { "0", "5", "0", "x" }));
+        Assert.Equal("1", Config.AwardRefresh(new[] { "2" }));
+        Assert.Equal(string.Empty, Config.AwardRefresh(new string[0]));
     }
 }

@@ -142,7 +142,7 @@ namespace UnityEngine
             AudioListener.pause = false;
             PlayerPrefs.Unload();
             Resources.loaded.Clear();
-            Application.ResetReachability();
+            Application.Reset();
             foreach (Assembly assembly in assemblies)
             {
                 Restore(assembly);

@@ -168,16 +168,15 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Paths beside the build unless the host sets them; reachability from the machine's network unless the host
-    /// sets it.
+    /// Paths beside the build and reachability from the machine's network, unless the host sets them.
     /// </summary>
     public static class Application
     {
         static NetworkReachability? reachability;
 
-        public static string persistentDataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "PersistentData");
+        public static string persistentDataPath { get; set; }
 
-        public static string streamingAssetsPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        public static string streamingAssetsPath { get; set; }
 
         public static NetworkReachability internetReachability
         {
@@ -192,8 +191,15 @@ namespace UnityEngine
             set { reachability = value; }
         }
 
-        internal static void ResetReachability()
+        static Application()
         {
+            Reset();
+        }
+
+        internal static void Reset()
+        {
+            persistentDataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData");
+            streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
             reachability = null;
         }
     }
