@@ -286,4 +286,23 @@ public class RaceSetupTests : GameTest
             Assert.Equal(Config.Stageproperty[n, 0], PlayerGameStatusSys.GetInt(keys[n].ToString()));
         }
     }
+
+    [Fact]
+    public void ADebugBuildTogglesTestModeAndUnlocksALockedModeAfterItsHint()
+    {
+        Start();
+        Debug.isDebugBuild = true;
+        ToModes();
+        EngineHost.Click(Screen.width * 0.2f, Screen.height * 0.92f);
+        EngineHost.Step();
+        Assert.True(Config.isTestMode);
+        Tap(P5 + "ArrowRight");
+        Tap("Page5ModePage/Bottom/goonGame");
+        Assert.True(Shown(P5 + "IsCup/lock"));
+        EngineHost.Wait(0.5f);
+        Assert.False(Shown(P5 + "IsCup/lock"));
+        Assert.Contains("Debug", Text(P5 + "IsCup/Msg/Label"));
+        Tap("Page5ModePage/Bottom/goonGame");
+        Assert.Equal("Page6BeginGame", ActivePage());
+    }
 }
