@@ -38,8 +38,8 @@ public class Page7GameOver : UIPageBase {
     void OnDisable()
     {
         unhookBackKey();
-        Girl.gameObject.SetActive(false);
-        panel.SetActive(false);     
+        Girl.gameObject.SetActive(false);     
+        panel.SetActive(false);
     }
     /// <summary>
     /// Shows the result panel and saves the ranking and score of the finished race.
