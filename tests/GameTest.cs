@@ -94,10 +94,13 @@ public abstract class GameTest : IDisposable
         return Page(path).activeInHierarchy;
     }
 
+    /// <summary>
+    /// The one page shown: fails when a switch leaves another page shown.
+    /// </summary>
     protected string ActivePage()
     {
         Transform pages = root.transform.FindChild("Camera/Pages");
         return Enumerable.Range(0, pages.childCount).Select(i => pages.GetChild(i).gameObject)
-            .Where(p => p.activeSelf && Enum.IsDefined(typeof(UIPageName), p.name)).Select(p => p.name).LastOrDefault();
+            .Single(p => p.activeSelf && Enum.IsDefined(typeof(UIPageName), p.name)).name;
     }
 }

@@ -33,16 +33,6 @@ public class MenuTests : GameTest
         PlayerGameStatusSys.Flush();
     }
 
-    /// <summary>
-    /// The one page shown: fails when a switch leaves the old page shown.
-    /// </summary>
-    string Shown()
-    {
-        Transform pages = root.transform.FindChild("Camera/Pages");
-        return Enumerable.Range(0, pages.childCount).Select(i => pages.GetChild(i).gameObject)
-            .Single(p => p.activeSelf && Enum.IsDefined(typeof(UIPageName), p.name)).name;
-    }
-
     bool Enabled(string button)
     {
         return Page(P3 + button).GetComponent<UIButton>().isEnabled;
@@ -71,11 +61,11 @@ public class MenuTests : GameTest
         Assert.Equal((10000 - Config.Stageproperty[0, 1]).ToString(), Text(Bar + "GoldButton/Label"));
 
         Tap(Bar + "GoldButton");
-        Assert.Equal("Page18StorePage", Shown());
+        Assert.Equal("Page18StorePage", ActivePage());
         Tap(Bar + "BackButton");
-        Assert.Equal("Page6BeginGame", Shown());
+        Assert.Equal("Page6BeginGame", ActivePage());
         Tap(Bar + "DiamondButton");
-        Assert.Equal("Page18StorePage", Shown());
+        Assert.Equal("Page18StorePage", ActivePage());
         Tap(Bar + "SettingButton");
         Assert.True(Config.isSetting);
         Assert.True(Shown("TitleMenuButton/SettingPage"));
@@ -85,21 +75,21 @@ public class MenuTests : GameTest
     public void BackWalksTheMenuHomeAndThereAsksThePhoneToQuit()
     {
         Start();
-        Assert.Equal("Page1HomePage", Shown());
+        Assert.Equal("Page1HomePage", ActivePage());
         Assert.False(Shown("TitleMenuButton"));
         Tap("Page1HomePage/StartButton");
         Play();
-        Assert.Equal("Page6BeginGame", Shown());
+        Assert.Equal("Page6BeginGame", ActivePage());
         Assert.True(Shown("TitleMenuButton"));
         foreach (string page in new[] { "Page5ModePage", "Page4SelectScenes", "Page3ShowPage", "Page1HomePage" })
         {
             Back();
-            Assert.Equal(page, Shown());
+            Assert.Equal(page, ActivePage());
         }
         Assert.False(Shown("TitleMenuButton"));
 
         Assert.Contains("quit dialog is shown", Logged(Back));
-        Assert.Equal("Page1HomePage", Shown());
+        Assert.Equal("Page1HomePage", ActivePage());
     }
 
     [Fact]
@@ -107,22 +97,22 @@ public class MenuTests : GameTest
     {
         ToBeginGame();
         Tap("Page6BeginGame/Bottom/ChangeMoto");
-        Assert.Equal("Page11RefitPage", Shown());
+        Assert.Equal("Page11RefitPage", ActivePage());
         Back();
-        Assert.Equal("Page6BeginGame", Shown());
+        Assert.Equal("Page6BeginGame", ActivePage());
 
         UISwitcher.SwitchPage(UIPageName.Page10BuyMoto);
         Back();
-        Assert.Equal("Page3ShowPage", Shown());
+        Assert.Equal("Page3ShowPage", ActivePage());
 
         UISwitcher.SwitchPage(UIPageName.Page7Achievement);
         Back();
-        Assert.Equal(Page7Achievement.PageAfterClosing.ToString(), Shown());
+        Assert.Equal(Page7Achievement.PageAfterClosing.ToString(), ActivePage());
 
         UISwitcher.SwitchPage(UIPageName.Page2NewbiePacks);
         Assert.False(Shown("TitleMenuButton"));
         Back();
-        Assert.Equal("Page2NewbiePacks", Shown());
+        Assert.Equal("Page2NewbiePacks", ActivePage());
 
         UISwitcher.SwitchPage(UIPageName.Page6BeginGame);
         Tap("Page6BeginGame/Bottom/StartGame");
@@ -131,7 +121,7 @@ public class MenuTests : GameTest
             UISwitcher.SwitchPage(name);
             Assert.False(Shown("TitleMenuButton"));
             Back();
-            Assert.Equal(name.ToString(), Shown());
+            Assert.Equal(name.ToString(), ActivePage());
         }
     }
 
@@ -145,9 +135,9 @@ public class MenuTests : GameTest
         foreach (string[] b in new[] { new[] { "GamePlayButton", "Page4SelectScenes" }, new[] { "ShowMotoButton", "Page10BuyMoto" }, new[] { "ShowRefitButton", "Page11RefitPage" }, new[] { "ShowMallButton", "Page18StorePage" } })
         {
             Tap(P3 + b[0]);
-            Assert.Equal(b[1], Shown());
+            Assert.Equal(b[1], ActivePage());
             Back();
-            Assert.Equal("Page3ShowPage", Shown());
+            Assert.Equal("Page3ShowPage", ActivePage());
         }
         Tap(P3 + "AchievementButton");
         Assert.True(Shown("Page13Achievement"));
