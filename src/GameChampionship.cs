@@ -11,7 +11,6 @@ public class GameChampionship : MonoBehaviour
 
     public static void showWindows(string name, bool show)
     {
-        Transform championship = instance != null ? instance.transform : GameObject.Find("Championship").transform;
-        championship.FindChild(name).gameObject.SetActive(show);
+        instance.transform.FindChild(name).gameObject.SetActive(show);
     }
 }
