@@ -75,6 +75,10 @@ public class EffectsTests : GameTest
         Assert.Equal("moved", ui.transform.FindChild("Hint/HintMove/Label").GetComponent<UILabel>().text);
         Assert.Equal("scaled", ui.transform.FindChild("Hint/HintScale/Label").GetComponent<UILabel>().text);
         Assert.Equal(40f, ui.transform.FindChild("Hint/HintScale").localPosition.y);
+        GameObject move = ui.transform.FindChild("Hint/HintMove").gameObject;
+        move.AddComponent<UIHintEvent>();
+        move.SendMessage("Close");
+        Assert.False(move.activeSelf);
     }
 
     [Fact]
@@ -89,12 +93,45 @@ public class EffectsTests : GameTest
         GlobalCacheSys.SetGameObjectIsUsed(b.GetInstanceID(), false);
         Assert.Same(b, GlobalCacheSys.GetGameObject(car));
         Assert.Null(GlobalCacheSys.GetGameObject(car));
+        Assert.NotNull(GlobalCacheSys.GetGameObjectIgnoreIsUse(car));
+        Assert.Null(GlobalCacheSys.GetGameObject(car));
+        Assert.Equal(2, GlobalCacheSys.GetGameObjects(GlobalCacheType.GameObjectCache).Count);
 
+        GlobalCacheSys.DestroyGameObject(-1);
         GlobalCacheSys.DestroyGameObject(a.GetInstanceID());
         EngineHost.Step();
         Assert.Null(GameObject.Find("a"));
+        GlobalCacheSys.ClearAllCache((GlobalCacheType)1);
+        Assert.Equal(1, GlobalCacheSys.GetObjectCacheCount());
         GlobalCacheSys.ClearAllCache(GlobalCacheType.GameObjectCache);
         Assert.Equal(0, GlobalCacheSys.GetObjectCacheCount());
         Assert.NotNull(GameObject.Find("b"));
+    }
+
+    [Fact]
+    public void TheSetupPageLoadsTheBikeAnimationTemplateOnceAndASecondTemplateOfANameThrows()
+    {
+        Start();
+        Assert.Null(GlobalCacheSys.GetOrignalObject(OrignalObjectName.MotoAnimation));
+        foreach (string p in new[] { "Page1HomePage/StartButton", "Page3ShowPage/GamePlayButton", "Page4SelectScenes/Scenes/BtnScenes1", "Page5ModePage/Bottom/goonGame" })
+        {
+            Tap(p);
+        }
+        GameObject template = GlobalCacheSys.GetOrignalObject(OrignalObjectName.MotoAnimation);
+        Assert.NotNull(template.GetComponent<Animation>());
+        Assert.Same(template, Resource.GetGameObject("Props/MotoAnimation", OrignalObjectName.MotoAnimation));
+        Assert.Equal(1, GlobalCacheSys.GetOrignalCacheCount());
+        Assert.Throws<ArgumentException>(() => GlobalCacheSys.AddCacheGameOrignalObject(OrignalObjectName.MotoAnimation, new GameObject("other")));
+    }
+
+    [Fact]
+    public void DestoryRemovesItsObjectAfterItsTime()
+    {
+        GameObject tip = new GameObject("tip");
+        tip.AddComponent<Destory>().destoryTime = 1f;
+        EngineHost.Wait(0.9f);
+        Assert.NotNull(GameObject.Find("tip"));
+        EngineHost.Wait(0.2f);
+        Assert.Null(GameObject.Find("tip"));
     }
 }

@@ -137,9 +137,11 @@ public class RaceTests : GameTest
         Toggle();
         Assert.Equal("pause_btn_sound_off pause_btn_perspective_head pause_btn_shock_off", Sprites());
         Assert.Equal(10f, Pitch(), 1);
+        Assert.Equal(0f, AudioListener.volume);
 
         Restart();
         Assert.False(Config.isPlaySound);
+        Assert.Equal(0f, AudioListener.volume);
         Assert.True(Config.isCameraHorizontal);
         Assert.False(Config.isShake);
         Assert.Equal(10f, Pitch(), 1);
@@ -149,6 +151,7 @@ public class RaceTests : GameTest
         Toggle();
         Assert.Equal("pause_btn_sound_on pause_btn_perspective_overlook pause_btn_shock_on", Sprites());
         Assert.True(Config.isPlaySound && Config.isShake && !Config.isCameraHorizontal);
+        Assert.Equal(1f, AudioListener.volume);
         Assert.Equal(30f, Pitch(), 1);
     }
 
@@ -281,6 +284,25 @@ public class RaceTests : GameTest
             Over(s);
             Assert.Equal(s < 0 ? "failed" : "again", Panels());
         }
+    }
+
+    [Fact]
+    public void AFailedUntimedRaceSavesItsModesCounterAndTheSaveMeResetKeepsTheRun()
+    {
+        Race();
+        foreach (int m in new[] { 1, 3, 4 })
+        {
+            GameConfig.Modes.CurrentIndex = m;
+            GameControl.PlayGame();
+            Config.currentPlayScore = 700f;
+            Config.currentProfectOverCar = 12;
+            Config.GoldByPlaying = 300;
+            Config.currentPlayDistance = 50f;
+            Over(-1);
+            Assert.Equal(new[] { 0, 700, 0, 12, 300 }[m], GameConfig.SceneMode.Current.Score);
+        }
+        Assert.Equal(50f, Config.currentPlayDistance);
+        Assert.True(Config.isSaveMe);
     }
 
     [Fact]
