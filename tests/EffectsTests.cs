@@ -113,10 +113,7 @@ public class EffectsTests : GameTest
     {
         Start();
         Assert.Null(GlobalCacheSys.GetOrignalObject(OrignalObjectName.MotoAnimation));
-        foreach (string p in new[] { "Page1HomePage/StartButton", "Page3ShowPage/GamePlayButton", "Page4SelectScenes/Scenes/BtnScenes1", "Page5ModePage/Bottom/goonGame" })
-        {
-            Tap(p);
-        }
+        ToRaceSetup();
         GameObject template = GlobalCacheSys.GetOrignalObject(OrignalObjectName.MotoAnimation);
         Assert.NotNull(template.GetComponent<Animation>());
         Assert.Same(template, Resource.GetGameObject("Props/MotoAnimation", OrignalObjectName.MotoAnimation));

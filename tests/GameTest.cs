@@ -78,6 +78,17 @@ public abstract class GameTest : IDisposable
         EngineHost.Wait(0.1f);
     }
 
+    /// <summary>
+    /// Taps from the home page through track 1 and its first mode to the race setup page.
+    /// </summary>
+    protected void ToRaceSetup()
+    {
+        foreach (string p in new[] { "Page1HomePage/StartButton", "Page3ShowPage/GamePlayButton", "Page4SelectScenes/Scenes/BtnScenes1", "Page5ModePage/Bottom/goonGame" })
+        {
+            Tap(p);
+        }
+    }
+
     protected void Back()
     {
         EngineHost.PressKey(KeyCode.Escape);

@@ -16,15 +16,8 @@ public class MenuTests : GameTest
 
     void ToBeginGame()
     {
-        Menu();
-        Play();
-    }
-
-    void Play()
-    {
-        Tap(P3 + "GamePlayButton");
-        Tap("Page4SelectScenes/Scenes/BtnScenes1");
-        Tap("Page5ModePage/Bottom/goonGame");
+        Start();
+        ToRaceSetup();
     }
 
     static void Save(GameDataKey key, int value)
@@ -77,8 +70,7 @@ public class MenuTests : GameTest
         Start();
         Assert.Equal("Page1HomePage", ActivePage());
         Assert.False(Shown("TitleMenuButton"));
-        Tap("Page1HomePage/StartButton");
-        Play();
+        ToRaceSetup();
         Assert.Equal("Page6BeginGame", ActivePage());
         Assert.True(Shown("TitleMenuButton"));
         foreach (string page in new[] { "Page5ModePage", "Page4SelectScenes", "Page3ShowPage", "Page1HomePage" })

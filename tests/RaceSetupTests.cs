@@ -19,12 +19,6 @@ public class RaceSetupTests : GameTest
         Tap(P4 + "Scenes/BtnScenes1");
     }
 
-    void ToSetup()
-    {
-        ToModes();
-        Tap("Page5ModePage/Bottom/goonGame");
-    }
-
     static void Gold(int gold)
     {
         GameConfig.Products.GoldCount = gold;
@@ -217,7 +211,7 @@ public class RaceSetupTests : GameTest
         GameConfig.Motos[2].Unlocked = true;
         PlayerGameStatusSys.Flush();
         Start();
-        ToSetup();
+        ToRaceSetup();
         Assert.True(Shown(P6 + "CenterButton"));
         Tap(P6 + "CenterButton/RightButton");
         Assert.Equal(2, GameConfig.Motos.CurrentIndex);
@@ -233,7 +227,7 @@ public class RaceSetupTests : GameTest
     public void CarouselRunsOverUnlockedBikesOnlyWrapsAndIgnoresTapsWhileSliding()
     {
         Start();
-        ToSetup();
+        ToRaceSetup();
         Assert.False(Shown(P6 + "CenterButton"));
         Assert.False(Shown(P6 + "MotoSkill/AttributeBg/Sprite1"));
         Back();
@@ -265,7 +259,7 @@ public class RaceSetupTests : GameTest
         int cost = Config.Stageproperty[0, 1] + Config.Stageproperty[1, 1] + Config.Stageproperty[2, 1];
         Gold(cost + 1);
         Start();
-        ToSetup();
+        ToRaceSetup();
         for (int n = 0; n < 3; n++)
         {
             Tap(P6 + "StageProperty/Props" + (n + 1) + "/Buy" + (n + 1));

@@ -17,10 +17,8 @@ public class RaceTests : GameTest
 
     void Go()
     {
-        foreach (string p in new[] { "Page1HomePage/StartButton", "Page3ShowPage/GamePlayButton", "Page4SelectScenes/Scenes/BtnScenes1", "Page5ModePage/Bottom/goonGame", "Page6BeginGame/Bottom/StartGame" })
-        {
-            Tap(p);
-        }
+        ToRaceSetup();
+        Tap("Page6BeginGame/Bottom/StartGame");
     }
 
     string On()
