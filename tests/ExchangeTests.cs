@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
 using Xunit;
 
 public class ExchangeTests : GameTest, IDisposable
@@ -41,10 +39,8 @@ public class ExchangeTests : GameTest, IDisposable
     [Fact]
     public void WithNoServerListeningItGivesNullWithinItsTimeout()
     {
-        TcpListener p = new TcpListener(IPAddress.Loopback, 0);
-        p.Start();
-        p.Stop();
-        Environment.SetEnvironmentVariable("EXCHANGE_URL", "http://127.0.0.1:" + ((IPEndPoint)p.LocalEndpoint).Port);
+        using ExchangeServer idle = new ExchangeServer();
+        Environment.SetEnvironmentVariable("EXCHANGE_URL", idle.Url);
         Stopwatch w = Stopwatch.StartNew();
         Assert.Null(GameExchange.GetExchangeCode("app", "dev", "MOTOPROP00000003"));
         Assert.Null(GameExchange.PostExchangeCode("app", "dev", "MOTOPROP00000003"));
