@@ -481,8 +481,8 @@ public class Page14DailyMission : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Time left until dt; when it reaches 00:00:00 the day rolls over to a new word and the streak
-	/// is checked.
+	/// Time left until dt; when it reaches or passes 00:00:00 the day rolls over to a new word and
+	/// the streak is checked.
 	/// </summary>
 	private TimeSpan DayTime(string currentTime)
 	{
@@ -491,7 +491,7 @@ public class Page14DailyMission : MonoBehaviour {
 		DateTime nowTime=DateTime.Parse(currentTime);
 		
 		TimeSpan span =dt-nowTime;
-		if(span.Hours==0&&span.Minutes==0&&span.Seconds==0)
+		if(span.Ticks<=0)
 		{
 			dt=new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day).AddDays(1);
 			// Letter progress is cleared before IsSeriesDay runs, so the streak check reads the
