@@ -122,6 +122,20 @@ public class EffectsTests : GameTest
     }
 
     [Fact]
+    public void AClearedTemplateIsKeptByTheEngineSoTheCarouselStillTurns()
+    {
+        GameConfig.Motos[2].Unlocked = true;
+        Start();
+        Resource.GetGameObject("Props/MotoAnimation", OrignalObjectName.MotoAnimation);
+        Assert.Contains("Destroying assets is not permitted", Logged(() => GlobalCacheSys.ClearObjectByOrignalCache(OrignalObjectName.MotoAnimation)));
+        EngineHost.Step();
+        ToRaceSetup();
+        Assert.NotNull(GlobalCacheSys.GetOrignalObject(OrignalObjectName.MotoAnimation).GetComponent<Animation>());
+        Tap("Page6BeginGame/CenterButton/RightButton");
+        Assert.Equal(2, GameConfig.Motos.CurrentIndex);
+    }
+
+    [Fact]
     public void DestoryRemovesItsObjectAfterItsTime()
     {
         GameObject tip = new GameObject("tip");

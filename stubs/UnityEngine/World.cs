@@ -117,7 +117,11 @@ namespace UnityEngine
 
         internal static void Destroy(Object obj, float delay)
         {
-            if (obj != null)
+            if (Resources.loaded.ContainsValue(obj))
+            {
+                Debug.LogError("Destroying assets is not permitted to avoid data loss: " + obj.name);
+            }
+            else if (obj != null)
             {
                 destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
             }
