@@ -13,6 +13,7 @@ public static class Scene
     public static GameObject Build()
     {
         new GameObject("GameControl").AddComponent<GameControl>();
+        Prompts(new GameObject("Messages").AddComponent<MessageSys>(), 5f);
 
         // Built inactive and shown at the end, so every script wakes up with its scene in place.
         GameObject root = new GameObject("UIRoot");
@@ -134,7 +135,6 @@ public static class Scene
             Child(page, "GamePause/" + path, Button);
             Child(page, "GamePause/" + path + "/Sprite", Sprite);
         }
-        Prompts(Child(page, "Messages", typeof(MessageSys)).GetComponent<MessageSys>(), 5f);
         GUITipMessage tip = Child(page, "Tip", typeof(GUITipMessage)).GetComponent<GUITipMessage>();
         tip.letterTexture = ((GameObject)Resources.Load("HintMessage/LetterTip")).GetComponent<GUITexture>();
         tip.dailyMissionCompleteTexture = ((GameObject)Resources.Load("HintMessage/MissionTip")).GetComponent<GUITexture>();

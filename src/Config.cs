@@ -316,19 +316,6 @@ public class MessageSys : MonoBehaviour
 	}
 
 	/// <summary>
-	/// StopGame turns the race page off in the same call, so its reset is done here, before the
-	/// next race sets its ready prompt.
-	/// </summary>
-	private void OnDisable()
-	{
-		if (MessageSys.isReset)
-		{
-			MessageSys.isReset = false;
-			this.ClearAllMessages();
-		}
-	}
-
-	/// <summary>
 	/// Clears every flag first so that no prompt restarts on the next frame.
 	/// </summary>
 	private void ClearAllMessages()

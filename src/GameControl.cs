@@ -43,6 +43,7 @@ public class GameControl : MonoBehaviour
             PlayerGameStatusSys.Set(GameDataKey.GoldPlayStartTime.ToString(), Config.GoldPlayStartTime);
             PlayerGameStatusSys.Flush();
         }
+        MessageSys.messageSys.SendMessage("ClearAllMessages");
         MessageSys.isPlayReady = true;
         UISwitcher.SwitchPage(UIPageName.Page17MainPage);
     }

@@ -23,7 +23,7 @@ public class RaceTests : GameTest
 
     string On()
     {
-        Transform m = Page(P + "Messages").transform;
+        Transform m = GameObject.Find("Messages").transform;
         return string.Join(" ", Enumerable.Range(0, m.childCount).Select(i => m.GetChild(i).gameObject)
             .Where(g => g.activeSelf && g.name.EndsWith("(Clone)")).Select(g => g.name.Replace("GUI(Clone)", "")));
     }
@@ -158,7 +158,7 @@ public class RaceTests : GameTest
     {
         Race();
         Assert.Equal(0.3f, Music().volume, 3);
-        At(3.2f, "tap tapWord");
+        At(1.2f, "go");
         Config.currentPlayScore = 9f;
         Tap(P + "PauseButton");
         Tap(G + "PauseInfo/btnRestart");
@@ -166,7 +166,9 @@ public class RaceTests : GameTest
         Assert.False(Shown(P + "GamePause"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(0f, Config.currentPlayScore);
-        Assert.Equal("ready", On());
+        At(0.8f, "ready");
+        At(0.4f, "go");
+        At(2f, "tap tapWord");
 
         Tap(P + "PauseButton");
         string log = Logged(() => Tap(G + "PauseSetting/selectHome"));
