@@ -43,6 +43,7 @@ public static class Scene
         }
         Hide(Child(pages, "PagePrivilegePacks", typeof(PagePrivilegePacks)));
         Child(pages, "PagePrivilegePacks/Label", Label);
+        Child(pages, "PagePrivilegePacks/Close");
 
         Child(pages, "Page1HomePage/StartButton");
 
@@ -55,6 +56,9 @@ public static class Scene
         {
             Children(page, "", "ShowFirstPayAward/BtnGift/Gift" + i, "ShowGoodAward/BtnGoodGift/Gift" + i);
         }
+        AnimationClip hint = new AnimationClip { length = 1.5f };
+        hint.AddEvent(new AnimationEvent { functionName = "Close", time = hint.length });
+        Child(page, "Tip", typeof(UIHintEvent), typeof(Animation)).animation.clip = hint;
         Hidden(page, "LoginAwardsWindow", "RankingView", "Tip");
         Hide(Child(Hide(Child(page, "Championship", typeof(GameChampionship))), "Win5GameCome"));
 

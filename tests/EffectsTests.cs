@@ -75,10 +75,6 @@ public class EffectsTests : GameTest
         Assert.Equal("moved", ui.transform.FindChild("Hint/HintMove/Label").GetComponent<UILabel>().text);
         Assert.Equal("scaled", ui.transform.FindChild("Hint/HintScale/Label").GetComponent<UILabel>().text);
         Assert.Equal(40f, ui.transform.FindChild("Hint/HintScale").localPosition.y);
-        GameObject move = ui.transform.FindChild("Hint/HintMove").gameObject;
-        move.AddComponent<UIHintEvent>();
-        move.SendMessage("Close");
-        Assert.False(move.activeSelf);
     }
 
     [Fact]

@@ -155,6 +155,18 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void TheTipClosesWhenItsAnimationEndsAndShowsAgainOnTheNextTip()
+    {
+        Menu();
+        Tap(P3 + "ChampionButton");
+        Assert.True(Shown(P3 + "Tip"));
+        EngineHost.Wait(1.5f);
+        Assert.False(Shown(P3 + "Tip"));
+        Tap(P3 + "ChampionButton");
+        Assert.True(Shown(P3 + "Tip"));
+    }
+
+    [Fact]
     public void ChampionshipAndRankingWaitForTheGuideThenRankingNeedsNetworkAndAName()
     {
         Application.internetReachability = NetworkReachability.NotReachable;

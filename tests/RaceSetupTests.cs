@@ -282,6 +282,18 @@ public class RaceSetupTests : GameTest
     }
 
     [Fact]
+    public void ClosingThePrivilegePackPageReadsThePropCountsAgain()
+    {
+        Start();
+        ToRaceSetup();
+        Tap(P6 + "BuyPrivilegePacks");
+        PlayerGameStatusSys.SetInt(GameDataKey.Missile.ToString(), 7);
+        Tap("PagePrivilegePacks/Close");
+        Assert.False(Shown("PagePrivilegePacks"));
+        Assert.EndsWith(" 7", Text(P6 + "StageProperty/Props1/Info"));
+    }
+
+    [Fact]
     public void ADebugBuildTogglesTestModeAndUnlocksALockedModeAfterItsHint()
     {
         Start();

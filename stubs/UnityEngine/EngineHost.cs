@@ -83,6 +83,7 @@ namespace UnityEngine
                     World.Call(mb, "Update");
                 }
             }
+            World.RunAnimationEvents();
             World.RunDueInvokes();
             labels.Clear();
             buttons.Clear();

@@ -43,17 +43,33 @@ namespace UnityEngine
         /// Seconds; set by the host or the resource loader.
         /// </summary>
         public float length { get; set; }
+
+        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+
+        public void AddEvent(AnimationEvent evt)
+        {
+            events.Add(evt);
+        }
+    }
+
+    public class AnimationEvent
+    {
+        public string functionName { get; set; }
+
+        public float time { get; set; }
     }
 
     /// <summary>
-    /// A clip plays for its length in scaled time.
+    /// A clip plays for its length in scaled time, and sends each event's function name to its object when it
+    /// passes the event's time. The default clip plays when the object becomes active; deactivating stops it.
     /// </summary>
     public class Animation : Behaviour
     {
         Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
         AnimationClip playing;
         string playingName;
-        float startTime;
+        float startTime, sentUpTo;
+        bool shown;
 
         public AnimationClip clip;
 
@@ -86,7 +102,36 @@ namespace UnityEngine
             playing = c;
             playingName = clipName;
             startTime = Time.time;
+            sentUpTo = -1f;
             return true;
+        }
+
+        internal void Sync()
+        {
+            bool on = gameObject.activeInHierarchy;
+            if (on && !shown && clip != null)
+            {
+                Play();
+            }
+            else if (!on)
+            {
+                Stop();
+            }
+            shown = on;
+        }
+
+        internal void SendEvents()
+        {
+            if (playing == null)
+            {
+                return;
+            }
+            float at = System.Math.Min(Time.time - startTime, playing.length);
+            foreach (AnimationEvent e in playing.events.Where(e => e.time > sentUpTo && e.time <= at).ToArray())
+            {
+                gameObject.SendMessage(e.functionName);
+            }
+            sentUpTo = at;
         }
 
         public void Stop()

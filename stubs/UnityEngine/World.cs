@@ -99,19 +99,33 @@ namespace UnityEngine
                 return;
             }
             List<MonoBehaviour> list = new List<MonoBehaviour>();
-            CollectBehaviours(go, list);
+            Collect(go, list);
             foreach (MonoBehaviour mb in list)
             {
                 Sync(mb);
             }
+            List<Animation> animations = new List<Animation>();
+            Collect(go, animations);
+            foreach (Animation a in animations)
+            {
+                a.Sync();
+            }
         }
 
-        static void CollectBehaviours(GameObject go, List<MonoBehaviour> list)
+        static void Collect<T>(GameObject go, List<T> list)
         {
-            list.AddRange(go.components.OfType<MonoBehaviour>());
+            list.AddRange(go.components.OfType<T>());
             foreach (Transform child in go.transform.children.ToArray())
             {
-                CollectBehaviours(child.gameObject, list);
+                Collect(child.gameObject, list);
+            }
+        }
+
+        internal static void RunAnimationEvents()
+        {
+            foreach (Animation a in objects.SelectMany(o => o.components.OfType<Animation>()).ToArray())
+            {
+                a.SendEvents();
             }
         }
 
