@@ -51,6 +51,7 @@ public class ExchangeTests : GameTest, IDisposable
     [Fact]
     public void PostExchangeCodeSendsMethodTwoAndReturnsNull()
     {
+        server.Add("MOTOPROP00000003", 500, 5, 2, 1, 3);
         Assert.Null(GameExchange.PostExchangeCode("app", "dev", "MOTOPROP00000003"));
         Assert.Equal(new[] { new KeyValuePair<string, string>("2", "MOTOPROP00000003") }, server.Requests);
     }

@@ -21,7 +21,7 @@ public static class Localization
                     int comma = line.IndexOf(',');
                     if (comma > 0)
                     {
-                        table[line.Substring(0, comma)] = line.Substring(comma + 1).Replace("\\n", "\n");
+                        table[line.Substring(0, comma)] = line.Substring(comma + 1);
                     }
                 }
             }

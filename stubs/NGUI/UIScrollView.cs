@@ -11,10 +11,7 @@ public class UIDragScrollView : MonoBehaviour
 
 public class UICenterOnChild : MonoBehaviour
 {
-    public GameObject centeredObject;
-
     public void CenterOn(Transform target)
     {
-        centeredObject = target.gameObject;
     }
 }

@@ -16,20 +16,14 @@ public class ExchangeServer : IDisposable
     readonly Dictionary<string, string> codes = new Dictionary<string, string>();
     readonly HashSet<string> used = new HashSet<string>();
 
-    public ExchangeServer(int port = 0)
+    public ExchangeServer()
     {
-        if (port == 0)
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-        }
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
         Url = "http://127.0.0.1:" + port;
         listener.Prefixes.Add(Url + "/");
-        Add("MOTOGOLD00000001", 1000, 0, 0, 0, 0);
-        Add("MOTOGEMS00000002", 0, 10, 0, 0, 0);
-        Add("MOTOPROP00000003", 500, 5, 2, 1, 3);
     }
 
     public void Add(string code, int gold, int emerald, int nitrogen, int invincible, int missile)

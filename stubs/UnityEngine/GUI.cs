@@ -21,11 +21,6 @@ namespace UnityEngine
             return false;
         }
 
-        public static void Label(Rect position, string text)
-        {
-            Label(position, text, null);
-        }
-
         public static void Label(Rect position, string text, GUIStyle style)
         {
             EngineHost.labels.Add(text);

@@ -33,7 +33,6 @@ namespace UnityEngine
         public Material material
         {
             get { return shared ?? (shared = new Material()); }
-            set { shared = value; }
         }
     }
 
@@ -186,11 +185,6 @@ namespace UnityEngine
             }
         }
 
-        public void Stop()
-        {
-            playing = false;
-        }
-
         public bool isPlaying
         {
             get { return playing && enabled && (loop || Time.realtimeSinceStartup - startTime < clip.length); }
@@ -250,7 +244,5 @@ namespace UnityEngine
     public class GUITexture : Behaviour
     {
         public Texture texture;
-
-        public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
     }
 }

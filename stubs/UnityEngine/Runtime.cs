@@ -71,11 +71,6 @@ namespace UnityEngine
         {
             return max <= min ? min : random.Next(min, max);
         }
-
-        public static float Range(float min, float max)
-        {
-            return min + (float)random.NextDouble() * (max - min);
-        }
     }
 
     /// <summary>
@@ -120,11 +115,6 @@ namespace UnityEngine
         static string Unescape(string s)
         {
             return s.Replace("\\\\", "\u0001").Replace("\\t", "\t").Replace("\\n", "\n").Replace("\\r", "\r").Replace("\u0001", "\\");
-        }
-
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
         }
 
         public static int GetInt(string key, int defaultValue)
@@ -334,9 +324,9 @@ namespace UnityEngine
             {
                 localText = File.ReadAllText(url.StartsWith("file://") ? new Uri(url).LocalPath : url);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                error = e.Message;
+                // Left empty: a file that can't be read gives empty text.
             }
         }
 
@@ -345,22 +335,15 @@ namespace UnityEngine
             try
             {
                 HttpResponseMessage response = form == null ? await client.GetAsync(address) : await client.PostAsync(address, new FormUrlEncodedContent(form.fields));
-                if (!response.IsSuccessStatusCode)
-                {
-                    error = ((int)response.StatusCode).ToString();
-                }
                 return await response.Content.ReadAsStringAsync();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                error = e.Message;
                 return string.Empty;
             }
         }
 
         public string url { get; private set; }
-
-        public string error { get; private set; }
 
         public bool isDone { get { return request == null || request.IsCompleted; } }
 
