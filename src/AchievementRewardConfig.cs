@@ -9,7 +9,7 @@ public class AchievementRewardConfig
     static AchievementRewardConfig instance;
 
     // Each row: the count it reads (0 gold gained, 1 daily missions, 2 gold cups) and its target.
-    static int[,] targets = new int[,] { { 0, 10000 }, { 0, 100000 }, { 1, 1 }, { 1, 10 }, { 2, 1 }, { 2, 24 } };
+    static int[,] targets = new int[,] { { 0, 10000 }, { 0, 100000 }, { 1, 1 }, { 1, 10 }, { 2, 1 }, { 2, GameConfig.Modes.Count * GameConfig.Scenes.Count } };
 
     public Hashtable rewardTable = new Hashtable();
 

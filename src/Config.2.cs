@@ -556,7 +556,19 @@ public static class Config
 
 	public static string word = string.Empty;
 
-	public static string[] words = new string[] { "speed", "motor", "racer", "drive", "wheel", "brake", "turbo", "track", "climb", "drift" };
+	public static string[] words = new string[]
+	{
+		"speed",
+		"motor",
+		"racer",
+		"drive",
+		"wheel",
+		"brake",
+		"turbo",
+		"track",
+		"climb",
+		"drift"
+	};
 
 	public static string currenDailyMissionLetter = string.Empty;
 

@@ -34,11 +34,7 @@ public class GameControl : MonoBehaviour
         Config.Reset();
         if (GameConfig.Modes.CurrentType == ModeType.Gold)
         {
-            // Page5ModePage counts the gold mode's one-hour wait from this time.
-            if (Config.GoldPlayStartTime == null)
-            {
-                Config.GoldPlayStartTime = PlayerGameStatusSys.Get<DateTime[]>(GameDataKey.GoldPlayStartTime.ToString()) ?? new DateTime[GameConfig.Scenes.Count];
-            }
+            // Page5ModePage loads these times and counts the gold mode's one-hour wait from them.
             Config.GoldPlayStartTime[GameConfig.Scenes.CurrentIndex] = DateTime.Now;
             PlayerGameStatusSys.Set(GameDataKey.GoldPlayStartTime.ToString(), Config.GoldPlayStartTime);
             PlayerGameStatusSys.Flush();

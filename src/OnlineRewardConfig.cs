@@ -3,7 +3,7 @@ using System.Xml;
 using UnityEngine;
 
 /// <summary>
-/// Gold paid for minutes of play, read from StreamingAssets/OnlineReward.xml.
+/// Rewards for minutes of play, read from StreamingAssets/OnlineReward.xml.
 /// </summary>
 public static class OnlineRewardConfig
 {
@@ -43,7 +43,6 @@ public static class OnlineRewardConfig
         {
             OnlineRewardAttribute reward = new OnlineRewardAttribute();
             reward.Minutes = int.Parse(node.GetAttribute("Minutes"));
-            reward.Gold = int.Parse(node.GetAttribute("Gold"));
             if (rewardList.Count < taken)
             {
                 reward.State = Config.RewardDataConfig.HasReceived;
@@ -66,8 +65,6 @@ public static class OnlineRewardConfig
 public class OnlineRewardAttribute
 {
     public int Minutes;
-
-    public int Gold;
 
     public int State;
 }
