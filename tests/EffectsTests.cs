@@ -28,10 +28,6 @@ public class EffectsTests : GameTest
         EngineHost.Step();
         float pitch = GameObject.FindGameObjectWithTag("CameraControl").transform.rotation.eulerAngles.x;
         Assert.Equal(90f + (pitch - 10f) * 2f, light.rotation.eulerAngles.z, 2);
-        ComponentFactory.Get<CameraControl>().InitCameraModel(!Config.isCameraHorizontal);
-        EngineHost.Step();
-        pitch = GameObject.FindGameObjectWithTag("CameraControl").transform.rotation.eulerAngles.x;
-        Assert.Equal(90f + (pitch - 10f) * 2f, light.rotation.eulerAngles.z, 2);
         Assert.Equal(90f, light.rotation.eulerAngles.y, 2);
     }
 

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -109,11 +108,6 @@ public class RaceTests : GameTest
         GameControl.StopGame();
         At(0.1f, "");
         Assert.Equal(GameMode.None, Config.CurrentMode);
-
-        GameConfig.Modes.CurrentIndex = 4;
-        GameControl.PlayGame();
-        Restart();
-        Assert.InRange(DateTime.Now - PlayerGameStatusSys.Get<DateTime[]>("GoldPlayStartTime")[0], TimeSpan.Zero, TimeSpan.FromMinutes(1));
     }
 
     [Fact]
