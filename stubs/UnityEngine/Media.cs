@@ -60,7 +60,7 @@ namespace UnityEngine
 
     /// <summary>
     /// A clip plays for its length in scaled time, and sends each event's function name to its object when it
-    /// passes the event's time. The default clip plays when the object becomes active; deactivating stops it.
+    /// passes the event's time. The default clip plays when the object becomes active.
     /// </summary>
     public class Animation : Behaviour
     {
@@ -111,10 +111,6 @@ namespace UnityEngine
             if (on && !shown && clip != null)
             {
                 Play();
-            }
-            else if (!on)
-            {
-                Stop();
             }
             shown = on;
         }
