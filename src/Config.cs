@@ -217,11 +217,14 @@ public class MessageSys : MonoBehaviour
 		if (MessageSys.isPlayBecareful)
 		{
 			// Starting again whenever the animation is not playing means a short clip replays
-			// until the duration has passed.
+			// until the duration has passed; the time is taken only when the prompt first shows.
 			if (!this.becarefulInfo.gui.animation.isPlaying)
 			{
+				if (!this.becarefulInfo.gui.gameObject.activeSelf)
+				{
+					this.becarefulInfo.startPlayTime = Time.time;
+				}
 				this.becarefulInfo.gui.gameObject.SetActive(true);
-				this.becarefulInfo.startPlayTime = Time.time;
 				this.becarefulInfo.gui.animation.Play();
 			}
 			else if (Time.time - this.becarefulInfo.startPlayTime > this.becarefulInfo.duration)
@@ -235,8 +238,11 @@ public class MessageSys : MonoBehaviour
 		{
 			if (!this.readyInfo.gui.animation.isPlaying)
 			{
+				if (!this.readyInfo.gui.gameObject.activeSelf)
+				{
+					this.readyInfo.startPlayTime = Time.time;
+				}
 				this.readyInfo.gui.gameObject.SetActive(true);
-				this.readyInfo.startPlayTime = Time.time;
 				this.readyInfo.gui.animation.Play();
 			}
 			else if (Time.time - this.readyInfo.startPlayTime > this.readyInfo.duration)
@@ -252,8 +258,11 @@ public class MessageSys : MonoBehaviour
 		{
 			if (!this.goInfo.gui.animation.isPlaying)
 			{
+				if (!this.goInfo.gui.gameObject.activeSelf)
+				{
+					this.goInfo.startPlayTime = Time.time;
+				}
 				this.goInfo.gui.gameObject.SetActive(true);
-				this.goInfo.startPlayTime = Time.time;
 				this.goInfo.gui.animation.Play();
 			}
 			else if (Time.time - this.goInfo.startPlayTime > this.goInfo.duration)
@@ -272,8 +281,11 @@ public class MessageSys : MonoBehaviour
 		{
 			if (!this.tapInfo.gui.animation.isPlaying)
 			{
+				if (!this.tapInfo.gui.gameObject.activeSelf)
+				{
+					this.tapInfo.startPlayTime = Time.time;
+				}
 				this.tapInfo.gui.gameObject.SetActive(true);
-				this.tapInfo.startPlayTime = Time.time;
 				this.tapInfo.gui.animation.Play();
 				this.tapWordInfo.gui.gameObject.SetActive(true);
 				this.tapWordInfo.gui.animation.Play();
@@ -293,8 +305,11 @@ public class MessageSys : MonoBehaviour
 		{
 			if (!this.turnInfo.gui.animation.isPlaying)
 			{
+				if (!this.turnInfo.gui.gameObject.activeSelf)
+				{
+					this.turnInfo.startPlayTime = Time.time;
+				}
 				this.turnInfo.gui.gameObject.SetActive(true);
-				this.turnInfo.startPlayTime = Time.time;
 				this.turnInfo.gui.animation.Play();
 			}
 			else if (Time.time - this.turnInfo.startPlayTime > this.turnInfo.duration)

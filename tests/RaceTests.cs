@@ -178,17 +178,26 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void PromptsRunReadyGoTapAndTurnForTheirTimes()
+    public void PromptsRunReadyGoTapAndTurnForTheirTimesWhetherTheirClipsAreLongerOrShorter()
     {
         Race();
-        At(0.8f, "ready");
-        At(0.4f, "go");
-        At(1.6f, "go");
-        At(0.4f, "tap tapWord");
-        At(2.6f, "tap tapWord");
-        At(0.4f, "turn");
-        At(2.6f, "turn");
-        At(0.4f, "");
+        foreach (float length in new[] { 5f, 0.3f })
+        {
+            Transform m = GameObject.Find("Messages").transform;
+            for (int i = 0; i < m.childCount; i++)
+            {
+                m.GetChild(i).animation.clip.length = length;
+            }
+            GameControl.PlayGame();
+            At(0.8f, "ready");
+            At(0.4f, "go");
+            At(1.6f, "go");
+            At(0.4f, "tap tapWord");
+            At(2.6f, "tap tapWord");
+            At(0.4f, "turn");
+            At(2.6f, "turn");
+            At(0.4f, "");
+        }
     }
 
     [Fact]
