@@ -14,7 +14,7 @@ public class GameExchange
     
     /// <summary>
     /// Sends method 1 and parses the reply into goods counts; returns null on network failure, an
-    /// error reply or an empty reply.
+    /// error reply, an empty reply or a reply of another shape.
     /// </summary>
     public static Hashtable GetExchangeCode(string appId, string deviceId, string code)
     {
@@ -111,9 +111,7 @@ public class GameExchange
             form.AddField(key, parameters[key].ToString());
         }
         
-        // Time of day resets at midnight, so a request that spans midnight never times out by this
-        // check.
-        double currentMS = DateTime.Now.TimeOfDay.TotalMilliseconds;
+        double currentMS = DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond;
         
         try
         {
@@ -122,8 +120,8 @@ public class GameExchange
             
             // Blocks the calling thread, polling every 500 ms until done or past the timeout.
             while (!www.isDone) {
-                if (DateTime.Now.TimeOfDay.TotalMilliseconds - currentMS > timeout) {
-                    Debug.Log("CreatePostHttpResponse time out: " + (DateTime.Now.TimeOfDay.TotalMilliseconds - currentMS));
+                if (DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond - currentMS > timeout) {
+                    Debug.Log("CreatePostHttpResponse time out: " + (DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond - currentMS));
                     return responseContent;
                 }
                 
@@ -166,7 +164,7 @@ public class GameExchange
             return responseContent;
         }
         
-        double currentMS = DateTime.Now.TimeOfDay.TotalMilliseconds;
+        double currentMS = DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond;
         
         try
         {
@@ -188,8 +186,8 @@ public class GameExchange
             }
             
             while (!www.isDone) {
-                if (DateTime.Now.TimeOfDay.TotalMilliseconds - currentMS > timeout) {
-                    Debug.Log("CreateGetHttpResponse time out: " + (DateTime.Now.TimeOfDay.TotalMilliseconds - currentMS));
+                if (DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond - currentMS > timeout) {
+                    Debug.Log("CreateGetHttpResponse time out: " + (DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond - currentMS));
                     return responseContent;
                 }
                 
@@ -223,11 +221,23 @@ public class GameExchange
             string[] strArray = jsonStr.Split(new char[] { ',' });
             // Assumes the sixth comma-separated field holds the goods as dash-separated counts,
             // e.g. "100-5-2-1-3" gives gold 100, emerald 5, nitrogen 2, invincible 1, missile 3.
-            // Any other shape throws.
+            // Any other shape gives null.
+            if (strArray.Length < 6)
+            {
+                return null;
+            }
             string[] goodsGold = strArray[5].Split(new char[] { ':' });
+            if (goodsGold.Length < 2)
+            {
+                return null;
+            }
             goodsGold[1] = goodsGold[1].Replace("\"", string.Empty);
             
             string[] goodsNum = goodsGold[1].Split(new char[] { '-' });
+            if (goodsNum.Length < 5)
+            {
+                return null;
+            }
             responseHash.Add("gold", goodsNum[0]);
             responseHash.Add("emerald", goodsNum[1]);
             responseHash.Add("nitrogen", goodsNum[2]);

@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class ExchangeTests : GameTest, IDisposable
@@ -22,7 +24,7 @@ public class ExchangeTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void AKnownCodeGrantsItsGoodsOnceAndAnUnknownOneNothing()
+    public void AKnownCodeGrantsItsGoodsOnceAndAnUnknownOneOrAReplyOfAnotherShapeNothing()
     {
         server.Add("TESTCODE00000001", 700, 9, 4, 2, 6);
         Hashtable h = GameExchange.GetExchangeCode("app", "dev", "TESTCODE00000001");
@@ -34,6 +36,15 @@ public class ExchangeTests : GameTest, IDisposable
         Assert.Null(GameExchange.GetExchangeCode("app", "dev", "TESTCODE00000001"));
         Assert.Null(GameExchange.GetExchangeCode("app", "dev", "UNKNOWNCODE00000"));
         Assert.Equal(new KeyValuePair<string, string>("1", "UNKNOWNCODE00000"), server.Requests[2]);
+
+        string reply = Path.Combine(Application.persistentDataPath, "exchange");
+        Directory.CreateDirectory(Application.persistentDataPath);
+        Environment.SetEnvironmentVariable("EXCHANGE_URL", new Uri(Application.persistentDataPath).AbsoluteUri);
+        foreach (string text in new[] { "{\"status\":\"ERROR\",\"codes\":[\"X\"]}", "{\"a\":1,\"b\":2,\"c\":3,\"d\":4,\"e\":5,\"goods\":\"100-5\"}" })
+        {
+            File.WriteAllText(reply, text);
+            Assert.Null(GameExchange.GetExchangeCode("app", "dev", "TESTCODE00000001"));
+        }
     }
 
     [Fact]
