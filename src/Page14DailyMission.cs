@@ -101,6 +101,8 @@ public class Page14DailyMission : MonoBehaviour {
 	
 	private int showNum;
 	
+	private int prize;
+	
 	void Awake()
 	{
 		secondBgRect=new Rect(0,0,Screen.width,Screen.height);
@@ -460,7 +462,7 @@ public class Page14DailyMission : MonoBehaviour {
 	{
 		
 		Config.dailyMissionList.Clear();
-		string status=PlayerGameStatusSys.GetString(GameDataKey.DailyMissionStatus.ToString(),string.Empty);
+		string status=PlayerGameStatusSys.GetString(GameDataKey.DailyMissionStatus.ToString(),"0#0#0#0#0#");
 		// At the start of a new five-day cycle, with the word not yet finished, every slot is
 		// cleared.
 		if(Config.seriesDays%5==0)
@@ -472,7 +474,7 @@ public class Page14DailyMission : MonoBehaviour {
 			}
 		}
 			string[] temp=status.Split('#');
-		// Assumes at least five '#'-separated numbers; a shorter or empty status would fail here.
+		// A missing status starts as five locked slots.
 		for(int i=0;i<5;i++)
 		{
 			Config.dailyMissionList.Add(int.Parse(temp[i]));
@@ -497,6 +499,7 @@ public class Page14DailyMission : MonoBehaviour {
 			// Letter progress is cleared before IsSeriesDay runs, so the streak check reads the
 			// in-memory count.
 			PlayerGameStatusSys.SetInt(GameDataKey.LetterCount.ToString(),0);
+			lastCompleteTime=PlayerGameStatusSys.GetInt(GameDataKey.completedDay.ToString(),getCurrentDay());
 			IsSeriesDay();
 			ResetWord();
 			
@@ -566,9 +569,13 @@ public class Page14DailyMission : MonoBehaviour {
 				gold=800;
 				break;
 			case 4:
-				// The prize is chosen again on every GUI pass, so the amount shown and granted is
-				// the one picked in the frame the button is pressed.
-				switch(UnityEngine.Random.Range(0,4))
+				// The prize is chosen again on every GUI pass until stop is pressed; the one it
+				// stops at is shown and granted.
+				if(!isRandom)
+				{
+					prize=UnityEngine.Random.Range(0,4);
+				}
+				switch(prize)
 				{
 				case 0:
 					type=PropType.Missile;
@@ -629,6 +636,7 @@ public class Page14DailyMission : MonoBehaviour {
 					}
 					Config.dailyMissionList[4]=2;
 					isShow=false;
+					isRandom=false;
 					Debug.Log("2保存");
 					PlayerGameStatusSys.Flush();
 				}

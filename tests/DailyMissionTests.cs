@@ -20,7 +20,10 @@ public class DailyMissionTests : GameTest
         PlayerGameStatusSys.SetInt("seriesDays", series);
         PlayerGameStatusSys.SetInt("dailyMissionDays", days);
         PlayerGameStatusSys.SetString("word", "abcde");
-        PlayerGameStatusSys.SetString("DailyMissionStatus", status);
+        if (status != null)
+        {
+            PlayerGameStatusSys.SetString("DailyMissionStatus", status);
+        }
         PlayerGameStatusSys.Flush();
         Restart();
     }
@@ -82,8 +85,12 @@ public class DailyMissionTests : GameTest
     }
 
     [Fact]
-    public void AStreakMovingOnToANewCycleLocksEverySlot()
+    public void AStreakMovingOnToANewCycleOrANewCycleWithNoSavedSlotsLocksEverySlot()
     {
+        Begin(0, 5, 0, 2, null);
+        Open();
+        Assert.Equal(new[] { 0, 0, 0, 0, 0 }, Config.dailyMissionList);
+
         Begin(1, 5, 4, 2, "2#2#2#2#2#");
         Open();
         Assert.Equal(new[] { 0, 0, 0, 0, 0 }, Config.dailyMissionList);
@@ -145,7 +152,7 @@ public class DailyMissionTests : GameTest
     }
 
     [Fact]
-    public void TheFifthSlotShowsAStopButtonThenPaysARandomPrize()
+    public void TheFifthSlotShowsAStopButtonThenPaysTheRandomPrizeItStopsAt()
     {
         Begin(0, 5, 4, 2, "2#2#2#2#1#");
         Open();
@@ -156,8 +163,13 @@ public class DailyMissionTests : GameTest
         Click(stop);
         EngineHost.Wait(0.1f);
         Assert.Equal(1, Config.dailyMissionList[4]);
-        Click(stop);
         string prize = EngineHost.labels.Last();
+        for (int i = 0; i < 10; i++)
+        {
+            EngineHost.Step();
+            Assert.Equal(prize, EngineHost.labels.Last());
+        }
+        Click(stop);
         EngineHost.Wait(0.1f);
         string key = prize.StartsWith("金币") ? "Gold" : prize.StartsWith("氮气") ? "Nitrogen" : prize.StartsWith("盾牌") ? "Invincible" : "Missile";
         int n = int.Parse(prize.Split('x')[1]);
