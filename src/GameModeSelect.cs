@@ -144,7 +144,7 @@ public class GameModeSelect : MonoBehaviour
                 if (GameConfig.SceneMode [currentMode].Ranking > 4 || GameConfig.Modes [currentMode].TimeLimit > 0) {
                     if (GameConfig.SceneMode [currentMode].Score == 0 && GameConfig.SceneMode [currentMode].IsUnlocked) {
                         lbRecord.text = string.Format (Localization.Get ("MyRecord"), Localization.Get ("Unavailable"));
-                    } else {
+                    } else if (!GameConfig.SceneMode [currentMode].IsUnlocked) {
                         lbRecord.text = Localization.Get ("modeUnlockHint");
                     }
                 }

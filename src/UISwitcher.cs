@@ -68,7 +68,9 @@ public class UISwitcher : MonoBehaviour{
             return;
         }
         
-        if (acceptReturnBack) {
+        // Going to the current page's own return target is a way back, so that target keeps the
+        // return target it has.
+        if (acceptReturnBack && !(dictCurrPrev.ContainsKey(currPageName) && dictCurrPrev[currPageName] == pageName)) {
             dictCurrPrev[pageName] = currPageName;
         }
         

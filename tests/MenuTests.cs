@@ -92,6 +92,11 @@ public class MenuTests : GameTest
         Assert.Equal("Page11RefitPage", ActivePage());
         Back();
         Assert.Equal("Page6BeginGame", ActivePage());
+        Tap("Page6BeginGame/Bottom/ChangeMoto");
+        Tap(Bar + "GoldButton");
+        UISwitcher.SwitchPage(UIPageName.Page11RefitPage);
+        Back();
+        Assert.Equal("Page6BeginGame", ActivePage());
 
         UISwitcher.SwitchPage(UIPageName.Page10BuyMoto);
         Back();
