@@ -101,7 +101,7 @@ public static class Config
 		{
 			Config._isPlaySound = value;
 			// Muting also sets the global listener volume to 0 or 1.
-			AudioListener.volume = (float)(Config._isPlaySound ? 1 : 0);
+			AudioListener.volume = Config._isPlaySound ? 1f : 0f;
 		}
 	}
 
@@ -141,15 +141,15 @@ public static class Config
 						System.Threading.Thread.Sleep(100);
 					}
 					string text = wwwAEChannel.text;
-					int num = text.IndexOfAny(new char[]
+					int lineBreak = text.IndexOfAny(new char[]
 					{
 						'\r',
 						'\n'
 					});
 					// The first line is kept only when a line break appears after position 0.
-					if (num > 0)
+					if (lineBreak > 0)
 					{
-						text = text.Substring(0, num);
+						text = text.Substring(0, lineBreak);
 					}
 					text = text.Trim();
 					Config.androidChannelId = (ChannelID)Enum.Parse(typeof(ChannelID), text, true);

@@ -71,9 +71,9 @@ public static class GlobalCacheSys
 	/// <summary>
 	/// Only one template may be stored per name. A second Add for the same name throws.
 	/// </summary>
-	public static void AddCacheGameOrignalObject(OrignalObjectName tyep, GameObject obj)
+	public static void AddCacheGameOrignalObject(OrignalObjectName type, GameObject obj)
 	{
-		GlobalCacheSys.gameObjectOrignal.Add(tyep, obj);
+		GlobalCacheSys.gameObjectOrignal.Add(type, obj);
 	}
 
 	/// <summary>
@@ -159,12 +159,12 @@ public static class GlobalCacheSys
 /// </summary>
 public class GameObjectConfig
 {
-	public GameObjectConfig(GameObject obj1, ResourceName resName1, bool isUsed1, GlobalCacheType cacheType1)
+	public GameObjectConfig(GameObject obj, ResourceName resName, bool isUsed, GlobalCacheType cacheType)
 	{
-		this.obj = obj1;
-		this.resName = resName1;
-		this.isUsed = isUsed1;
-		this.cacheType = cacheType1;
+		this.obj = obj;
+		this.resName = resName;
+		this.isUsed = isUsed;
+		this.cacheType = cacheType;
 	}
 
 	public GameObject obj;

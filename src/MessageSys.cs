@@ -160,12 +160,11 @@ public class MessageSys : MonoBehaviour
 	/// </summary>
 	private void ClearAllMessages()
 	{
-		bool flag = false;
-		MessageSys.isPlayTurn = flag;
-		MessageSys.isPlayTap = flag;
-		MessageSys.isPlayReady = flag;
-		MessageSys.isPlayGo = flag;
-		MessageSys.isPlayBecareful = flag;
+		MessageSys.isPlayTurn = false;
+		MessageSys.isPlayTap = false;
+		MessageSys.isPlayReady = false;
+		MessageSys.isPlayGo = false;
+		MessageSys.isPlayBecareful = false;
 		this.becarefulInfo.gui.animation.Stop();
 		this.becarefulInfo.gui.gameObject.SetActive(false);
 		this.readyInfo.gui.animation.Stop();
@@ -220,12 +219,12 @@ public class MessageSys : MonoBehaviour
 
 	private class MessageInfo
 	{
-		public MessageInfo(GUITexture gui1, float duration1, float startPlayTime1)
+		public MessageInfo(GUITexture gui, float duration, float startPlayTime)
 		{
-			gui1.transform.parent = MessageSys.messageSys.transform;
-			this.gui = gui1;
-			this.duration = duration1;
-			this.startPlayTime = startPlayTime1;
+			gui.transform.parent = MessageSys.messageSys.transform;
+			this.gui = gui;
+			this.duration = duration;
+			this.startPlayTime = startPlayTime;
 		}
 
 		public GUITexture gui;
