@@ -16,7 +16,7 @@ public class Page3ShowPage : MonoBehaviour
     GameObject motoList;
     GameObject Award;
     GameObject gameChampionship;
-    bool flag;
+    bool isSettingShown;
     /// <summary>
     /// Rebuilt from GameConfig.Motos on every enable and every selection change, so it always
     /// reflects the current unlock state.
@@ -76,38 +76,38 @@ public class Page3ShowPage : MonoBehaviour
         achievementWindow = transform.parent.FindChild("Page13Achievement").gameObject;
         loginAwardsWindow = transform.FindChild("LoginAwardsWindow").gameObject;
 
-        GameObject titleButton = transform.FindChild("GamePlayButton").gameObject;
-        UIEventListener.Get(titleButton).onClick = onClickGamePlayButton;
+        GameObject button = transform.FindChild("GamePlayButton").gameObject;
+        UIEventListener.Get(button).onClick = onClickGamePlayButton;
 
-        titleButton = transform.FindChild("ShowMotoButton").gameObject;
-        UIEventListener.Get(titleButton).onClick = onClickShowMotoButton;
+        button = transform.FindChild("ShowMotoButton").gameObject;
+        UIEventListener.Get(button).onClick = onClickShowMotoButton;
 
-        titleButton = transform.FindChild("ShowRefitButton").gameObject;
-        UIEventListener.Get(titleButton).onClick = onClickShowRefitButton;
+        button = transform.FindChild("ShowRefitButton").gameObject;
+        UIEventListener.Get(button).onClick = onClickShowRefitButton;
 
-        titleButton = transform.FindChild("ChampionButton").gameObject;
-        UIEventListener.Get(titleButton).onClick = onClickChampionButton;
+        button = transform.FindChild("ChampionButton").gameObject;
+        UIEventListener.Get(button).onClick = onClickChampionButton;
 
-        titleButton = transform.FindChild("ShowMallButton").gameObject;
-        UIEventListener.Get(titleButton).onClick = onClickShowMallButton;
+        button = transform.FindChild("ShowMallButton").gameObject;
+        UIEventListener.Get(button).onClick = onClickShowMallButton;
 
-        titleButton = transform.FindChild("RankingButton").gameObject;
-        UIEventListener.Get(titleButton).onClick = onClickRankingButton;
+        button = transform.FindChild("RankingButton").gameObject;
+        UIEventListener.Get(button).onClick = onClickRankingButton;
 
-        titleButton = transform.FindChild("AchievementButton").gameObject;
-        UIEventListener.Get(titleButton).onClick = onClickAchievementButton;
+        button = transform.FindChild("AchievementButton").gameObject;
+        UIEventListener.Get(button).onClick = onClickAchievementButton;
 
-        titleButton = transform.FindChild("RewardButton").gameObject;
-        UIEventListener.Get(titleButton).onClick = onClickRewardButton;
+        button = transform.FindChild("RewardButton").gameObject;
+        UIEventListener.Get(button).onClick = onClickRewardButton;
 
-        titleButton = transform.FindChild ("ShowFirstPayAward/BtnGift").gameObject;
-        UIEventListener.Get (titleButton).onClick = OnClickAwardButton;
+        button = transform.FindChild ("ShowFirstPayAward/BtnGift").gameObject;
+        UIEventListener.Get (button).onClick = OnClickAwardButton;
 
-        titleButton = transform.FindChild ("ShowGoodAward/BtnGoodGift").gameObject;
-        UIEventListener.Get (titleButton).onClick = OnClickAwardButton;
+        button = transform.FindChild ("ShowGoodAward/BtnGoodGift").gameObject;
+        UIEventListener.Get (button).onClick = OnClickAwardButton;
 
-        titleButton = transform.FindChild ("TelNumberButton").gameObject;
-        UIEventListener.Get (titleButton).onClick = OnClickTelButton;
+        button = transform.FindChild ("TelNumberButton").gameObject;
+        UIEventListener.Get (button).onClick = OnClickTelButton;
 
         Setting = transform.parent.FindChild("TitleMenuButton/SettingPage").gameObject;
         Award = transform.parent.FindChild("PageAward").gameObject;
@@ -149,14 +149,14 @@ public class Page3ShowPage : MonoBehaviour
             LoadSelectMoto();
         }
         // While the settings page is open, the 3D bike list is hidden so it does not draw over it.
-        // Because flag is never reset, the list is re-shown every frame after settings has been
-        // opened once.
+        // Because isSettingShown is never reset, the list is re-shown every frame after settings has
+        // been opened once.
         if (Setting.activeSelf) //判断设置界面是否存在
         {
-            flag = true;
+            isSettingShown = true;
             LoadResourcesMoto.motoList.SetActive(false);
         }
-        else if (flag && !Setting.activeSelf)
+        else if (isSettingShown && !Setting.activeSelf)
         {
             LoadResourcesMoto.motoList.SetActive(true);
         }
@@ -280,7 +280,7 @@ public class Page3ShowPage : MonoBehaviour
         }else
         if (isNetOK) {
             // Ranking needs a saved player name. An empty name shows a prompt instead of the view.
-            if (!PlayerGameStatusSys.GetString (GameDataKey.PersonName.ToString (), string.Empty).ToString ().Equals (string.Empty)) {
+            if (!PlayerGameStatusSys.GetString (GameDataKey.PersonName.ToString (), string.Empty).Equals (string.Empty)) {
                 ComponentFactory.Get<FingerConduct> ().Hide ();
                 transform.FindChild ("RankingView").gameObject.SetActive (true);
             } else {
@@ -328,9 +328,9 @@ public class Page3ShowPage : MonoBehaviour
         // with +1.
         rewardsCount = RewardNumPrompt.getLoginRewardNum() + RewardNumPrompt.getOnlneRewardNum();
 
-        System.DateTime isFirstLottery = PlayerGameStatusSys.Get ( GameDataKey.IsTodayFirstLottery.ToString() , System.DateTime.MinValue);
+        System.DateTime lastLotteryDate = PlayerGameStatusSys.Get ( GameDataKey.IsTodayFirstLottery.ToString() , System.DateTime.MinValue);
 
-        if (isFirstLottery.Date != DateTime.Now.Date)
+        if (lastLotteryDate.Date != DateTime.Now.Date)
         {//如果不是今日第一次抽奖
             rewardsCount += 1;
         }
@@ -494,14 +494,14 @@ public class Page3ShowPage : MonoBehaviour
     }
 
     /// <summary>
-    /// value is the tier index 0 to 4. i_value is the slot: 1 means the first-pay panel and 2 means
-    /// the good-gift panel.
+    /// tier is the gift tier, 0 to 4. slot 1 means the first-pay panel and slot 2 the good-gift
+    /// panel.
     /// </summary>
-    void SetProps(int value, int i_value)
+    void SetProps(int tier, int slot)
     {
-        if (i_value == 1)
+        if (slot == 1)
         {
-            if (value == 0)
+            if (tier == 0)
             {
                 btnValue[0] = "FIRST";
 
@@ -509,7 +509,7 @@ public class Page3ShowPage : MonoBehaviour
                 transform.FindChild("ShowFirstPayAward/BtnGift/Gift1").gameObject.SetActive(true);
                 transform.FindChild("ShowFirstPayAward/BtnGift/Label").GetComponent<UILabel>().text = Localization.Get("FirstPayAward");
             }
-            else if (value == 1)
+            else if (tier == 1)
             {
                 btnValue[0] = "GOOD";
 
@@ -517,7 +517,7 @@ public class Page3ShowPage : MonoBehaviour
                 transform.FindChild("ShowFirstPayAward/BtnGift/Gift2").gameObject.SetActive(true);
                 transform.FindChild("ShowFirstPayAward/BtnGift/Label").GetComponent<UILabel>().text = GameConfig.Products[ProductType.GiftBeginner].Name;
             }
-            else if (value == 2)
+            else if (tier == 2)
             {
                 btnValue[0] = "BETTER";
 
@@ -525,7 +525,7 @@ public class Page3ShowPage : MonoBehaviour
                 transform.FindChild("ShowFirstPayAward/BtnGift/Gift3").gameObject.SetActive(true);
                 transform.FindChild("ShowFirstPayAward/BtnGift/Label").GetComponent<UILabel>().text = GameConfig.Products[ProductType.GiftMiddle].Name;
             }
-            else if (value == 3)
+            else if (tier == 3)
             {
                 btnValue[0] = "BEST";
 
@@ -533,7 +533,7 @@ public class Page3ShowPage : MonoBehaviour
                 transform.FindChild("ShowFirstPayAward/BtnGift/Gift4").gameObject.SetActive(true);
                 transform.FindChild("ShowFirstPayAward/BtnGift/Label").GetComponent<UILabel>().text = GameConfig.Products[ProductType.GiftSuper].Name;
             }
-            else if (value == 4)
+            else if (tier == 4)
             {
                 btnValue[0] = "SUPER";
 
@@ -543,9 +543,9 @@ public class Page3ShowPage : MonoBehaviour
             }
         }
 
-        if (i_value == 2)
+        if (slot == 2)
         {
-            if (value == 0)
+            if (tier == 0)
             {
                 btnValue[1] = "FIRST";
 
@@ -553,7 +553,7 @@ public class Page3ShowPage : MonoBehaviour
                 transform.FindChild("ShowGoodAward/BtnGoodGift/Gift1").gameObject.SetActive(true);
                 transform.FindChild("ShowGoodAward/BtnGoodGift/Label").GetComponent<UILabel>().text = Localization.Get("FirstPayAward");
             }
-            else if (value == 1)
+            else if (tier == 1)
             {
                 btnValue[1] = "GOOD";
 
@@ -561,7 +561,7 @@ public class Page3ShowPage : MonoBehaviour
                 transform.FindChild("ShowGoodAward/BtnGoodGift/Gift2").gameObject.SetActive(true);
                 transform.FindChild("ShowGoodAward/BtnGoodGift/Label").GetComponent<UILabel>().text = GameConfig.Products[ProductType.GiftBeginner].Name;
             }
-            else if (value == 2)
+            else if (tier == 2)
             {
                 btnValue[1] = "BETTER";
 
@@ -569,7 +569,7 @@ public class Page3ShowPage : MonoBehaviour
                 transform.FindChild("ShowGoodAward/BtnGoodGift/Gift3").gameObject.SetActive(true);
                 transform.FindChild("ShowGoodAward/BtnGoodGift/Label").GetComponent<UILabel>().text = GameConfig.Products[ProductType.GiftMiddle].Name;
             }
-            else if (value == 3)
+            else if (tier == 3)
             {
                 btnValue[1] = "BEST";
 
@@ -577,7 +577,7 @@ public class Page3ShowPage : MonoBehaviour
                 transform.FindChild("ShowGoodAward/BtnGoodGift/Gift4").gameObject.SetActive(true);
                 transform.FindChild("ShowGoodAward/BtnGoodGift/Label").GetComponent<UILabel>().text = GameConfig.Products[ProductType.GiftSuper].Name;
             }
-            else if (value == 4)
+            else if (tier == 4)
             {
                 btnValue[1] = "SUPER";
 

@@ -22,14 +22,14 @@ public class Page4SelectScenes : UIPageBase
     {
         UnLockScenes = transform.FindChild("UnLockScenes").gameObject;
         
-        GameObject titleButton = UnLockScenes.transform.FindChild("Unlock/BtnCurr").gameObject;
-        UIEventListener.Get(titleButton).onClick = BtnUnLockCurr;
+        GameObject button = UnLockScenes.transform.FindChild("Unlock/BtnCurr").gameObject;
+        UIEventListener.Get(button).onClick = BtnUnLockCurr;
 
-        titleButton = UnLockScenes.transform.FindChild("Unlock/BtnAll").gameObject;
-        UIEventListener.Get(titleButton).onClick = BtnUnLockAll;
+        button = UnLockScenes.transform.FindChild("Unlock/BtnAll").gameObject;
+        UIEventListener.Get(button).onClick = BtnUnLockAll;
 
-        titleButton = UnLockScenes.transform.FindChild("UnLockBg/btnClose").gameObject;
-        UIEventListener.Get(titleButton).onClick = BtnCloseWin;
+        button = UnLockScenes.transform.FindChild("UnLockBg/btnClose").gameObject;
+        UIEventListener.Get(button).onClick = BtnCloseWin;
 
         lbCurrNum = UnLockScenes.transform.FindChild("Unlock/Desc/SpriteCurr/Label").GetComponent<UILabel>();
 
@@ -101,9 +101,9 @@ public class Page4SelectScenes : UIPageBase
     void Update()
     {
         // The "unlock previous track first" message hides itself 2 s after it is shown.
-        if (flag && Time.time - acceptTime >= 2f)
+        if (isMsgInfoShown && Time.time - acceptTime >= 2f)
         {
-            flag = false;
+            isMsgInfoShown = false;
             MsgInfo.gameObject.SetActive(false);
         }
     }
@@ -201,7 +201,7 @@ public class Page4SelectScenes : UIPageBase
     }
 
     float acceptTime = 0f;
-    bool flag = false;
+    bool isMsgInfoShown = false;
     UILabel lbCurrNum;
     private void BtnUnLockAll(GameObject btn)
     {
@@ -259,7 +259,7 @@ public class Page4SelectScenes : UIPageBase
                 unLockConditionList[currorSelectSceneIndex].SetActive(false);
                 UnLockScenes.SetActive(false);
 
-                TalkingDataControl.TDVirtualCurrencyPurchase(GameConfig.Scenes[currorSelectSceneIndex].DataKey + "_" + VirtualCurrencyType.ScenesUnlockedPur.ToString(), 1, (double)GameConfig.Scenes[currorSelectSceneIndex].Price);
+                TalkingDataControl.TDVirtualCurrencyPurchase(GameConfig.Scenes[currorSelectSceneIndex].DataKey + "_" + VirtualCurrencyType.ScenesUnlockedPur.ToString(), 1, GameConfig.Scenes[currorSelectSceneIndex].Price);
             }
             else
             {
@@ -280,7 +280,7 @@ public class Page4SelectScenes : UIPageBase
             // The timestamp is stored for Update's 2 s auto-hide.
             acceptTime = Time.time;
             MsgInfo.gameObject.SetActive(true);
-            flag = true;
+            isMsgInfoShown = true;
         }
 
     }
