@@ -29,8 +29,7 @@ public class Page5ModePage : MonoBehaviour {
         // Grows a shorter saved array when scenes were added, keeping the old start times in the
         // first slots; unset slots stay DateTime.MinValue, which reads as "more than an hour ago".
         if ( Config.GoldPlayStartTime.Length < GameConfig.Scenes.Count ) {
-            System.DateTime[] olddatetime = new System.DateTime[Config.GoldPlayStartTime.Length];
-            olddatetime = Config.GoldPlayStartTime;
+            System.DateTime[] olddatetime = Config.GoldPlayStartTime;
             Config.GoldPlayStartTime = new System.DateTime[GameConfig.Scenes.Count];
             olddatetime.CopyTo( Config.GoldPlayStartTime, 0 );
             PlayerGameStatusSys.Set( GameDataKey.GoldPlayStartTime.ToString(), Config.GoldPlayStartTime );
@@ -111,7 +110,7 @@ public class Page5ModePage : MonoBehaviour {
         }
         // Runs for locked and unlocked clicks alike, so the description and Normal category are
         // set even when no page switch happens.
-        modeDescribe = lbDesc.text.ToString();
+        modeDescribe = lbDesc.text;
         Config.competitionType = RaceCategory.Normal;
     }
 

@@ -224,10 +224,10 @@ public class Page6BeginGame : MonoBehaviour {
     void UpdatePropsValue()
     {
         missile.text = string.Format( Localization.Get("PropsInfo1"), PlayerGameStatusSys.GetInt( GameDataKey.Missile.ToString() ).ToString() );
-        // The second format argument is a fixed value shown in the text, the third is the owned
+        // The second format argument is the prop's duration in seconds, the third is the owned
         // count.
-        nitrogen.text = string.Format( Localization.Get("PropsInfo2"), 10f, PlayerGameStatusSys.GetInt( GameDataKey.Nitrogen.ToString() ).ToString() );
-        invincible.text = string.Format( Localization.Get( "PropsInfo3" ), 12f, PlayerGameStatusSys.GetInt( GameDataKey.Invincible.ToString() ).ToString() );
+        nitrogen.text = string.Format( Localization.Get("PropsInfo2"), Config.nitrogenDuration, PlayerGameStatusSys.GetInt( GameDataKey.Nitrogen.ToString() ).ToString() );
+        invincible.text = string.Format( Localization.Get( "PropsInfo3" ), Config.invincibleDuration, PlayerGameStatusSys.GetInt( GameDataKey.Invincible.ToString() ).ToString() );
         if (Config.channelId == ChannelID.MM) {
             transform.FindChild("BuyPrivilegePacks/Text").gameObject.SetActive(false);            
         }
@@ -327,7 +327,7 @@ public class Page6BeginGame : MonoBehaviour {
              PlayerGameStatusSys.SetInt(GameDataKey.Missile.ToString(), missile + Config.Stageproperty[0,0]);
              GameConfig.Products.GoldCount -= Config.Stageproperty[0,1];
              UpdatePropsValue();
-						 TalkingDataControl.TDVirtualCurrencyPurchase(VirtualCurrencyType.MissilePur.ToString(),Config.Stageproperty [0, 0], (double)Config.Stageproperty [0, 1]);
+						 TalkingDataControl.TDVirtualCurrencyPurchase(VirtualCurrencyType.MissilePur.ToString(),Config.Stageproperty [0, 0], Config.Stageproperty [0, 1]);
 					} else {
 						// Without enough gold, offers a paid product matched to the price, or the
 						// store if none matches.
@@ -345,7 +345,7 @@ public class Page6BeginGame : MonoBehaviour {
              PlayerGameStatusSys.SetInt(GameDataKey.Nitrogen.ToString(), nitrogen + Config.Stageproperty[1,0]);
              GameConfig.Products.GoldCount -= Config.Stageproperty[1,1];
              UpdatePropsValue();
-						 TalkingDataControl.TDVirtualCurrencyPurchase(VirtualCurrencyType.NitrogenPur.ToString(),Config.Stageproperty [1, 0], (double)Config.Stageproperty [1, 1]);
+						 TalkingDataControl.TDVirtualCurrencyPurchase(VirtualCurrencyType.NitrogenPur.ToString(),Config.Stageproperty [1, 0], Config.Stageproperty [1, 1]);
 					} else {
 						ProductAttribute product = GameConfig.Products.GetProduct (Config.Stageproperty [1, 1], 0);
 						if (product != null) {
@@ -361,7 +361,7 @@ public class Page6BeginGame : MonoBehaviour {
              PlayerGameStatusSys.SetInt(GameDataKey.Invincible.ToString(), invincible + Config.Stageproperty[2,0]);
              GameConfig.Products.GoldCount -= Config.Stageproperty[2,1];
              UpdatePropsValue();
-						 TalkingDataControl.TDVirtualCurrencyPurchase(VirtualCurrencyType.InvinciblePur.ToString(),Config.Stageproperty [2, 0], (double)Config.Stageproperty [2, 1]);
+						 TalkingDataControl.TDVirtualCurrencyPurchase(VirtualCurrencyType.InvinciblePur.ToString(),Config.Stageproperty [2, 0], Config.Stageproperty [2, 1]);
 					} else {
 						ProductAttribute product = GameConfig.Products.GetProduct (Config.Stageproperty [2, 1], 0);
 						if (product != null) {

@@ -47,7 +47,7 @@ public class Page7GameOver : UIPageBase {
     public void GameOver()
     {
         int modeData = CurrenModeData(GameConfig.Modes.CurrentType);
-        bool isModeThan = false;
+        bool isTimedMode = false;
 
         switch (Config.finishStatus)
         {
@@ -60,22 +60,22 @@ public class Page7GameOver : UIPageBase {
                 // never keeps as a time record.
                 if (GameConfig.Modes[modeIndex].TimeLimit > 0)
                 {
-                    isModeThan = true;
+                    isTimedMode = true;
                     modeData = 0;
                 }
                 // A failed race is saved with ranking 4.
-                SaveRanking(modeData, 4, isModeThan);              
+                SaveRanking(modeData, 4, isTimedMode);              
                 break;
             case 1://Suceed
                 panel = transform.FindChild("success").gameObject;
                 if (GameConfig.Modes[modeIndex].TimeLimit > 0)
                 {
-                    isModeThan = true;
+                    isTimedMode = true;
                     // In timed modes the score is the play time, where lower is better.
                     modeData = (int)Config.currentPlayTime;
                 }
                 GameOverSuccess.ranking = Config.currentCupType;
-                SaveRanking(modeData, Config.currentCupType, isModeThan);              
+                SaveRanking(modeData, Config.currentCupType, isTimedMode);              
                 break;
         }       
         panel.SetActive(true); 
@@ -83,7 +83,7 @@ public class Page7GameOver : UIPageBase {
 
 
 
-    public static void SaveRanking(int modeData,int ranking,bool isThan)
+    public static void SaveRanking(int modeData,int ranking,bool isTimedMode)
     {
         NewRecord.SetActive(false);
         // Lower ranking is better; the record updates only when this ranking equals or beats the
@@ -92,7 +92,7 @@ public class Page7GameOver : UIPageBase {
         {
             GameConfig.SceneMode.Current.Ranking = ranking;
 
-            if (isThan)
+            if (isTimedMode)
             {
                 // A saved score of 0 means no time yet, so any positive time becomes the record.
                 if (modeData > 0 && GameConfig.SceneMode.Current.Score == 0)
@@ -166,10 +166,10 @@ public class Page7GameOver : UIPageBase {
         itemRewardTable = AchievementRewardConfig.getInstance(true).rewardTable;
         for (int i = 0; i < itemRewardTable.Count; ++i)
         {
-            AchievementAttribute cat = (AchievementAttribute)itemRewardTable[i];
-            if (1 == cat.RewardStatus)
+            AchievementAttribute achievement = (AchievementAttribute)itemRewardTable[i];
+            if (1 == achievement.RewardStatus)
             {
-                lbAchievement.text = "[" + cat.RewardTitle + "]";
+                lbAchievement.text = "[" + achievement.RewardTitle + "]";
                 AchievementRewardPage.itemPosIndex = i;
                 Girl.gameObject.SetActive(true);
                 Page7Achievement.PageAfterClosing = pageAfterClosing;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class TitleMenuButton : MonoBehaviour {
     public GameObject setting;
-    GameObject start1, start2, start3, start4;
+    GameObject star1, star2, star3, star4;
     /// <summary>
     /// Static so RefreshMessage can be called without an instance; it throws if no instance has run
     /// Awake yet.
@@ -31,10 +31,10 @@ public class TitleMenuButton : MonoBehaviour {
         lblDiamond = transform.FindChild("TitleButton/DiamondButton/Label").gameObject.GetComponent<UILabel>();
         lblGold = transform.FindChild("TitleButton/GoldButton/Label").gameObject.GetComponent<UILabel>();
         
-        start1 = transform.FindChild("TitleButton/CupButton/Cup/Star").gameObject;
-        start2 = transform.FindChild("TitleButton/DiamondButton/Diamond/Star1").gameObject;
-        start3 = transform.FindChild("TitleButton/DiamondButton/Diamond/Star2").gameObject;
-        start4 = transform.FindChild("TitleButton/GoldButton/Diamond/Star").gameObject;
+        star1 = transform.FindChild("TitleButton/CupButton/Cup/Star").gameObject;
+        star2 = transform.FindChild("TitleButton/DiamondButton/Diamond/Star1").gameObject;
+        star3 = transform.FindChild("TitleButton/DiamondButton/Diamond/Star2").gameObject;
+        star4 = transform.FindChild("TitleButton/GoldButton/Diamond/Star").gameObject;
 
         if (setting == null) {
             setting = transform.FindChild("SettingPage").gameObject;
