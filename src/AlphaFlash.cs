@@ -39,10 +39,8 @@ public class AlphaFlash : MonoBehaviour
 
 	private void SetAlpha(float alpha)
 	{
-		Renderer[] array = this.subRenderers;
-		for (int i = 0; i < array.Length; i++)
+		foreach (Renderer renderer in this.subRenderers)
 		{
-			Renderer renderer = array[i];
 			// Inactive children and materials without "_TintColor" are skipped. Reading
 			// renderer.material gives each renderer its own material instance.
 			if (renderer.gameObject.activeSelf && renderer.material.HasProperty("_TintColor"))

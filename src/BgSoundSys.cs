@@ -11,10 +11,10 @@ public class BgSoundSys : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		this.goldSource = (GameObject.Find("goldSource").GetComponent(typeof(AudioSource)) as AudioSource);
-		this.letterSource = (GameObject.Find("letterSource").GetComponent(typeof(AudioSource)) as AudioSource);
-		this.overCarSource = (GameObject.Find("overCarSource").GetComponent(typeof(AudioSource)) as AudioSource);
-		this.gameOverSource = (GameObject.Find("GameOver").GetComponent(typeof(AudioSource)) as AudioSource);
+		this.goldSource = GameObject.Find("goldSource").GetComponent<AudioSource>();
+		this.letterSource = GameObject.Find("letterSource").GetComponent<AudioSource>();
+		this.overCarSource = GameObject.Find("overCarSource").GetComponent<AudioSource>();
+		this.gameOverSource = GameObject.Find("GameOver").GetComponent<AudioSource>();
 	}
 
 	private void Update()
@@ -49,7 +49,7 @@ public class BgSoundSys : MonoBehaviour
 						if (this.gold == null)
 						{
 							// Clips are loaded lazily on first use and then kept.
-							this.gold = (Resource.LoadResource("Sound/gold") as AudioClip);
+							this.gold = Resource.LoadResource("Sound/gold") as AudioClip;
 						}
 						this.goldSource.audio.clip = this.gold;
 						this.goldSource.Play();
@@ -62,7 +62,7 @@ public class BgSoundSys : MonoBehaviour
 					{
 						if (this.letter == null)
 						{
-							this.letter = (Resource.LoadResource("Sound/letter") as AudioClip);
+							this.letter = Resource.LoadResource("Sound/letter") as AudioClip;
 						}
 						this.letterSource.audio.clip = this.letter;
 						this.letterSource.Play();
@@ -75,7 +75,7 @@ public class BgSoundSys : MonoBehaviour
 					{
 						if (this.item == null)
 						{
-							this.item = (Resource.LoadResource("Sound/item") as AudioClip);
+							this.item = Resource.LoadResource("Sound/item") as AudioClip;
 						}
 						this.letterSource.audio.clip = this.item;
 						this.letterSource.Play();
@@ -88,7 +88,7 @@ public class BgSoundSys : MonoBehaviour
 					{
 						if (this.overCar == null)
 						{
-							this.overCar = (Resource.LoadResource("Sound/addScore") as AudioClip);
+							this.overCar = Resource.LoadResource("Sound/addScore") as AudioClip;
 						}
 						this.overCarSource.audio.clip = this.overCar;
 						this.overCarSource.Play();
@@ -105,7 +105,7 @@ public class BgSoundSys : MonoBehaviour
 		{
 			if (this.gameOver == null)
 			{
-				this.gameOver = (Resource.LoadResource("Sound/gameover") as AudioClip);
+				this.gameOver = Resource.LoadResource("Sound/gameover") as AudioClip;
 			}
 			this.gameOverSource.clip = this.gameOver;
 			this.gameOverSource.loop = false;

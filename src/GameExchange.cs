@@ -25,9 +25,7 @@ public class GameExchange
         parameters.Add("deviceId", deviceId);
         parameters.Add("code", code);
         
-        Hashtable respHash = HttpResponse(url, MethodType.Get, parameters);
-        
-        return respHash;
+        return HttpResponse(url, MethodType.Get, parameters);
     }
     
     /// <summary>
@@ -42,9 +40,7 @@ public class GameExchange
         parameters.Add("deviceId", deviceId);
         parameters.Add("code", code);
 
-        Hashtable respHash = HttpResponse(url, MethodType.Post, parameters);
-        
-        return respHash;
+        return HttpResponse(url, MethodType.Post, parameters);
     }
     
     private static Hashtable HttpResponse(string url, MethodType type, Hashtable parameters)

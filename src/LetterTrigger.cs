@@ -5,12 +5,12 @@ using UnityEngine;
 /// one letter to the daily word.
 /// </summary>
 public class LetterTrigger : MonoBehaviour {
-	private float destoryTime;
+	private float spawnTime;
 	private Vector3 oriPosition;
 	
 	void Start()
 	{
-		destoryTime=Time.time;
+		spawnTime=Time.time;
 		oriPosition=transform.position;
 		
 	}
@@ -20,7 +20,7 @@ public class LetterTrigger : MonoBehaviour {
 		transform.Rotate(new Vector3(100*Time.deltaTime,0,0));
 		// The 8-second lifetime is counted from Start, so an uncollected letter disappears even if
 		// the rider never reaches it.
-		if(Time.time-destoryTime>8)
+		if(Time.time-spawnTime>8)
 		Destroy(gameObject);
 	}
 
@@ -100,15 +100,13 @@ public class LetterTrigger : MonoBehaviour {
 	/// </summary>
 	string replaceDailyMissionStatus(string current,int index)
 	{
-		string result=current;
-		char[] ch=result.ToCharArray();
+		char[] ch=current.ToCharArray();
 		for(int i=0;i<ch.Length;i++)
 		{
 			if(i==index)
 			ch[i]='1';
 		}
-		result=new string(ch);
-		return result;
+		return new string(ch);
 	}
 	
 }

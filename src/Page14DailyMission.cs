@@ -255,8 +255,8 @@ public class Page14DailyMission : MonoBehaviour {
 			// Rows up to the current streak slot are drawn as reached; later rows are greyed out.
 			if(Config.seriesDays%5>=i)
 			{
-				// At slot 0 the loop draws row 0 on each pass, since every i satisfies 0>=i only
-				// when i is 0.
+				// At slot 0 only row 0 gets here, since 0>=i holds only when i is 0; the other rows
+				// are drawn greyed out below.
 				if(Config.seriesDays%5==0)
 				{
 					GUI.Label(dayRect[0],"第1天",dayCompleStyle);
@@ -462,6 +462,7 @@ public class Page14DailyMission : MonoBehaviour {
 	{
 		
 		Config.dailyMissionList.Clear();
+		// A missing status starts as five locked slots.
 		string status=PlayerGameStatusSys.GetString(GameDataKey.DailyMissionStatus.ToString(),"0#0#0#0#0#");
 		// At the start of a new five-day cycle, with the word not yet finished, every slot is
 		// cleared.
@@ -474,7 +475,6 @@ public class Page14DailyMission : MonoBehaviour {
 			}
 		}
 			string[] temp=status.Split('#');
-		// A missing status starts as five locked slots.
 		for(int i=0;i<5;i++)
 		{
 			Config.dailyMissionList.Add(int.Parse(temp[i]));

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Page7Achievement :　UIPageBase {
+public class Page7Achievement : UIPageBase {
 
     // Default After Closing...
     public static UIPageName PageAfterClosing = UIPageName.Page5ModePage;

@@ -31,8 +31,7 @@ public class UIPageBase : MonoBehaviour {
     /// </summary>
     public static bool Back() {
         if (listPage.Count > 0) {
-            UIPageBase pageBase = listPage[0];
-            return pageBase.OnBack();
+            return listPage[0].OnBack();
         }
         
         return false;
