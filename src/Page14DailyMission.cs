@@ -91,7 +91,7 @@ public class Page14DailyMission : MonoBehaviour {
 	/// </summary>
 	private static int lastCompleteTime;
 	
-	private float postion;
+	private float position;
 	
 	private int num_on;
 	
@@ -503,7 +503,7 @@ public class Page14DailyMission : MonoBehaviour {
 			IsSeriesDay();
 			ResetWord();
 			
-			postion=0;
+			position=0;
 			SetLetter();
 		}
 		return span;

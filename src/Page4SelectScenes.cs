@@ -108,28 +108,28 @@ public class Page4SelectScenes : UIPageBase
         }
     }
 
-    int currorSelectSceneIndex;
+    int currentSelectSceneIndex;
 
     private void BtnScenes1(GameObject btn)
     {
-        currorSelectSceneIndex = 0;
+        currentSelectSceneIndex = 0;
         SelectScenes(0);
     }
 
     private void BtnScenes2(GameObject btn)
     {
-        currorSelectSceneIndex = 1;
+        currentSelectSceneIndex = 1;
         SelectScenes(1);
     }
 
     private void BtnScenes3(GameObject btn)
     {
-        currorSelectSceneIndex = 2;
+        currentSelectSceneIndex = 2;
         SelectScenes(2);
     }
     private void BtnScenes4(GameObject btn)
     {
-        currorSelectSceneIndex = 3;
+        currentSelectSceneIndex = 3;
         SelectScenes(3);
     }
 
@@ -245,25 +245,25 @@ public class Page4SelectScenes : UIPageBase
     {
         // The previous scene must already be unlocked. This button is only reached for a locked
         // scene, and scene 0 never is, so the index stays at 1 or above.
-        if (GameConfig.Scenes[currorSelectSceneIndex - 1].Unlocked)
+        if (GameConfig.Scenes[currentSelectSceneIndex - 1].Unlocked)
         {
-            if (GameConfig.Scenes[currorSelectSceneIndex].Price <= GameConfig.Products.GoldCount)
+            if (GameConfig.Scenes[currentSelectSceneIndex].Price <= GameConfig.Products.GoldCount)
             {
-                GameConfig.Scenes[currorSelectSceneIndex].Unlocked = true;
+                GameConfig.Scenes[currentSelectSceneIndex].Unlocked = true;
                 // Gold is deducted and saved before the UI updates, so the unlock persists even if
                 // the page closes.
-                GameConfig.Products.GoldCount = GameConfig.Products.GoldCount - GameConfig.Scenes[currorSelectSceneIndex].Price;
+                GameConfig.Products.GoldCount = GameConfig.Products.GoldCount - GameConfig.Scenes[currentSelectSceneIndex].Price;
                 PlayerGameStatusSys.Flush();
 
-                lockList[currorSelectSceneIndex].SetActive(false);
-                unLockConditionList[currorSelectSceneIndex].SetActive(false);
+                lockList[currentSelectSceneIndex].SetActive(false);
+                unLockConditionList[currentSelectSceneIndex].SetActive(false);
                 UnLockScenes.SetActive(false);
 
-                TalkingDataControl.TDVirtualCurrencyPurchase(GameConfig.Scenes[currorSelectSceneIndex].DataKey + "_" + VirtualCurrencyType.ScenesUnlockedPur.ToString(), 1, GameConfig.Scenes[currorSelectSceneIndex].Price);
+                TalkingDataControl.TDVirtualCurrencyPurchase(GameConfig.Scenes[currentSelectSceneIndex].DataKey + "_" + VirtualCurrencyType.ScenesUnlockedPur.ToString(), 1, GameConfig.Scenes[currentSelectSceneIndex].Price);
             }
             else
             {
-				var product = GameConfig.Products.GetProduct (GameConfig.Scenes[currorSelectSceneIndex].Price, 0);
+				var product = GameConfig.Products.GetProduct (GameConfig.Scenes[currentSelectSceneIndex].Price, 0);
 				if (product != null)
 				{
 					product.Pay (null, null, null);

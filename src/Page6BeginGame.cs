@@ -161,7 +161,7 @@ public class Page6BeginGame : MonoBehaviour {
         UpdatePropsValue();
 
         LoadSelectMoto();
-        ChangeRoperty();
+        ChangeProperty();
         // Show First time finger Conduct
         ComponentFactory.Get<FingerConduct>().ShowIfNecessary(7, FingerConductType.Page6Begin);
     }
@@ -265,10 +265,10 @@ public class Page6BeginGame : MonoBehaviour {
                         listIndex--;
                     }
                     
-                    // Stores the real moto index so the race and ChangeRoperty use the newly shown
+                    // Stores the real moto index so the race and ChangeProperty use the newly shown
                     // moto.
                     GameConfig.Motos.CurrentIndex = unLockedMotoIndexList[listIndex];
-                    ChangeRoperty();                                       
+                    ChangeProperty();                                       
                 }
                 break;
             case "RightButton":
@@ -294,7 +294,7 @@ public class Page6BeginGame : MonoBehaviour {
                     }
                     
                     GameConfig.Motos.CurrentIndex = unLockedMotoIndexList[listIndex];
-                    ChangeRoperty();              
+                    ChangeProperty();              
                 }
                 break;
             case "ChangeMoto":
@@ -385,7 +385,7 @@ public class Page6BeginGame : MonoBehaviour {
     /// Fills up to three skill slots in order: nitrogen bonus, gold bonus, then missile bonus, each
     /// taking the first free slot.
     /// </summary>
-    void ChangeRoperty()
+    void ChangeProperty()
     {
         motoSkill1.SetActive(false);
         motoSkill2.SetActive(false);

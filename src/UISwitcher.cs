@@ -74,7 +74,7 @@ public class UISwitcher : MonoBehaviour{
             dictCurrPrev[pageName] = currPageName;
         }
         
-        trunToPage(pageName);
+        turnToPage(pageName);
     }
     
     /// <summary>
@@ -93,7 +93,7 @@ public class UISwitcher : MonoBehaviour{
         }
     }
     
-    static void trunToPage(UIPageName pageName) {
+    static void turnToPage(UIPageName pageName) {
         if (pageName == UIPageName.Page17MainPage) {
             Config.CurrentMode = GameMode.MainPlayMode;
         }else if (pageName == UIPageName.Page7GameOver) {
@@ -141,22 +141,22 @@ public class UISwitcher : MonoBehaviour{
         
         switch(currPageName) {
         case UIPageName.Page3ShowPage:
-            trunToPage(UIPageName.Page1HomePage);
+            turnToPage(UIPageName.Page1HomePage);
             break;
         case UIPageName.Page4SelectScenes:
-            trunToPage(UIPageName.Page3ShowPage);
+            turnToPage(UIPageName.Page3ShowPage);
             break;
         case UIPageName.Page5ModePage:
-            trunToPage(UIPageName.Page4SelectScenes);
+            turnToPage(UIPageName.Page4SelectScenes);
             break;
         case UIPageName.Page6BeginGame:
             if(Config.competitionType == RaceCategory.Normal)
-                trunToPage(UIPageName.Page5ModePage);
+                turnToPage(UIPageName.Page5ModePage);
             else
-                trunToPage(UIPageName.Page3ShowPage);
+                turnToPage(UIPageName.Page3ShowPage);
             break;
         case UIPageName.Page10BuyMoto:
-            trunToPage(UIPageName.Page3ShowPage);
+            turnToPage(UIPageName.Page3ShowPage);
             break;
         // These pages ignore back unless a hooked page handles it.
         case UIPageName.Page2NewbiePacks:
@@ -165,9 +165,9 @@ public class UISwitcher : MonoBehaviour{
             break;
         default:
             if(dictCurrPrev.ContainsKey(currPageName))
-                trunToPage(dictCurrPrev[currPageName]);
+                turnToPage(dictCurrPrev[currPageName]);
             else
-                trunToPage(lastPageName);
+                turnToPage(lastPageName);
             break;
         }
     }
