@@ -207,7 +207,7 @@ public class GameExchange
         // Only a reply with no brackets that contains ERROR is treated as a failure.
         int indexToListStart = jsonStr.LastIndexOf("[");
         int indexToListEnd = jsonStr.LastIndexOf("]");
-        if (indexToListStart == -1 && indexToListEnd == -1 && jsonStr.Contains("ERROR"))
+        if (indexToListStart == -1 && indexToListEnd == -1 && jsonStr.Contains(GameExchangeConfig.ResponseError))
         {
             return null;
         }
@@ -234,11 +234,11 @@ public class GameExchange
             {
                 return null;
             }
-            responseHash.Add("gold", goodsNum[0]);
-            responseHash.Add("emerald", goodsNum[1]);
-            responseHash.Add("nitrogen", goodsNum[2]);
-            responseHash.Add("invincible", goodsNum[3]);
-            responseHash.Add("missile", goodsNum[4]);
+            responseHash.Add(GameExchangeConfig.GoodsGoldKey, goodsNum[0]);
+            responseHash.Add(GameExchangeConfig.GoodsEmeraldKey, goodsNum[1]);
+            responseHash.Add(GameExchangeConfig.GoodsNitrogenKey, goodsNum[2]);
+            responseHash.Add(GameExchangeConfig.GoodsInvincibleKey, goodsNum[3]);
+            responseHash.Add(GameExchangeConfig.GoodsMissileKey, goodsNum[4]);
         }
         return responseHash;
     }
