@@ -124,8 +124,8 @@ public class GameModeSelect : MonoBehaviour
         spriteAlpha(currentMode, false);
     }
     
-    void spriteAlpha(int num, bool isAlpha) {
-        sprite = itemList[num].GetComponent<UISprite> ();
+    void spriteAlpha(int index, bool isAlpha) {
+        sprite = itemList[index].GetComponent<UISprite> ();
 
         if (isAlpha) {
             sprite.alpha = 0.3f;

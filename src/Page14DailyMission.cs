@@ -83,13 +83,13 @@ public class Page14DailyMission : MonoBehaviour {
 	
 	private string currentTime;
 	
-	private DateTime dt;
+	private DateTime nextMidnight;
 	
 	/// <summary>
 	/// Day number of the last completion; it is static so the static Init can fill it before any
 	/// screen exists.
 	/// </summary>
-	private static int lastCompleteTime;
+	private static int lastCompleteDay;
 	
 	private float position;
 	
@@ -183,10 +183,10 @@ public class Page14DailyMission : MonoBehaviour {
 		
 		// With no stored day, today is the default, which makes the gap zero and leaves the streak
 		// as it is.
-		lastCompleteTime=PlayerGameStatusSys.GetInt(GameDataKey.completedDay.ToString(),getCurrentDay());
+		lastCompleteDay=PlayerGameStatusSys.GetInt(GameDataKey.completedDay.ToString(),getCurrentDay());
 		
 		// Next local midnight, the target of the countdown.
-		dt=new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day).AddDays(1);
+		nextMidnight=new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day).AddDays(1);
 	}
 	
 	/// <summary>
@@ -195,7 +195,7 @@ public class Page14DailyMission : MonoBehaviour {
 	/// </summary>
 	public static void Init()
 	{
-		lastCompleteTime=PlayerGameStatusSys.GetInt(GameDataKey.completedDay.ToString(),getCurrentDay());
+		lastCompleteDay=PlayerGameStatusSys.GetInt(GameDataKey.completedDay.ToString(),getCurrentDay());
 		Config.letterCount=PlayerGameStatusSys.GetInt(GameDataKey.LetterCount.ToString());
 		Config.dailyMissionDays=PlayerGameStatusSys.GetInt(GameDataKey.dailyMissionDays.ToString(),0);
 		Config.seriesDays=PlayerGameStatusSys.GetInt(GameDataKey.seriesDays.ToString(),0);
@@ -406,8 +406,8 @@ public class Page14DailyMission : MonoBehaviour {
 	private static void IsSeriesDay()
 	{
 		// A gap of 0, or 1 without the word finished, leaves everything unchanged.
-		int currentDay=getCurrentDay()-lastCompleteTime;
-		if(currentDay==1&&Config.letterCount==5)
+		int daysSince=getCurrentDay()-lastCompleteDay;
+		if(daysSince==1&&Config.letterCount==5)
 		{
 			Config.dailyMissionDays=0;
 			Config.letterCount=0;
@@ -418,7 +418,7 @@ public class Page14DailyMission : MonoBehaviour {
 			PlayerGameStatusSys.SetInt(GameDataKey.CombeLoginTimes.ToString(),Config.seriesDays);
 		}
 		else
-		if(currentDay>1||currentDay<0)
+		if(daysSince>1||daysSince<0)
 		{
 			Config.dailyMissionDays=0;
 			Config.letterCount=0;
@@ -474,17 +474,17 @@ public class Page14DailyMission : MonoBehaviour {
 				PlayerGameStatusSys.SetString(GameDataKey.DailyMissionStatus.ToString(),status);
 			}
 		}
-			string[] temp=status.Split('#');
+			string[] slots=status.Split('#');
 		for(int i=0;i<5;i++)
 		{
-			Config.dailyMissionList.Add(int.Parse(temp[i]));
+			Config.dailyMissionList.Add(int.Parse(slots[i]));
 		}
 		
 	}
 	
 	/// <summary>
-	/// Time left until dt; when it reaches or passes 00:00:00 the day rolls over to a new word and
-	/// the streak is checked.
+	/// Time left until nextMidnight; when it reaches or passes 00:00:00 the day rolls over to a new
+	/// word and the streak is checked.
 	/// </summary>
 	private TimeSpan DayTime(string currentTime)
 	{
@@ -492,14 +492,14 @@ public class Page14DailyMission : MonoBehaviour {
 		// current day.
 		DateTime nowTime=DateTime.Parse(currentTime);
 		
-		TimeSpan span =dt-nowTime;
+		TimeSpan span =nextMidnight-nowTime;
 		if(span.Ticks<=0)
 		{
-			dt=new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day).AddDays(1);
+			nextMidnight=new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day).AddDays(1);
 			// Letter progress is cleared before IsSeriesDay runs, so the streak check reads the
 			// in-memory count.
 			PlayerGameStatusSys.SetInt(GameDataKey.LetterCount.ToString(),0);
-			lastCompleteTime=PlayerGameStatusSys.GetInt(GameDataKey.completedDay.ToString(),getCurrentDay());
+			lastCompleteDay=PlayerGameStatusSys.GetInt(GameDataKey.completedDay.ToString(),getCurrentDay());
 			IsSeriesDay();
 			ResetWord();
 			
@@ -542,10 +542,10 @@ public class Page14DailyMission : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Reward dialog for slot num: slots 0-3 pay 200 times (num+1) gold, and slot 4 first shows a
+	/// Reward dialog for slot: slots 0-3 pay 200 times (slot+1) gold, and slot 4 first shows a
 	/// stop button and then a random prize.
 	/// </summary>
-	private void ShowDialog(int num)
+	private void ShowDialog(int slot)
 	{
 		
 		if(isShow)
@@ -554,7 +554,7 @@ public class Page14DailyMission : MonoBehaviour {
 			int gold=0;
 			string propname=null;
 			PropType type=PropType.None;
-			switch(num)
+			switch(slot)
 			{
 			case 0:
 				gold=200;
@@ -600,7 +600,7 @@ public class Page14DailyMission : MonoBehaviour {
 				}
 				break;
 			}
-			if(num!=4)
+			if(slot!=4)
 			GUI.Label(new Rect(IknowBgRect.xMin+80*GUIConfig.scalingX,IknowBgRect.yMin-145*GUIConfig.scalingY,100*GUIConfig.scalingX,100*GUIConfig.scalingY),gold+"金币" ,getGoldStyle);
 			else
 			GUI.Label(new Rect(IknowBgRect.xMin+80*GUIConfig.scalingX,IknowBgRect.yMin-145*GUIConfig.scalingY,100*GUIConfig.scalingX,100*GUIConfig.scalingY),propname+"x"+gold ,getGoldStyle);
@@ -610,9 +610,9 @@ public class Page14DailyMission : MonoBehaviour {
 				{
 					if(type==PropType.None)
 					{
-						int temp=PlayerGameStatusSys.GetInt(GameDataKey.Gold.ToString());
-						temp+=gold;
-						PlayerGameStatusSys.SetInt(GameDataKey.Gold.ToString(),temp);
+						int total=PlayerGameStatusSys.GetInt(GameDataKey.Gold.ToString());
+						total+=gold;
+						PlayerGameStatusSys.SetInt(GameDataKey.Gold.ToString(),total);
 						// GoldByPresent tracks gold from gifts separately from the total balance.
 						PlayerGameStatusSys.SetInt(GameDataKey.GoldByPresent.ToString(),gold+PlayerGameStatusSys.GetInt(GameDataKey.GoldByPresent.ToString()));
 						TalkingDataControl.TDReward(gold,RewardType.DailyMissionReward,PropType.Gold);
@@ -629,10 +629,10 @@ public class Page14DailyMission : MonoBehaviour {
 					}
 					else
 					{
-						int temp=PlayerGameStatusSys.GetInt(type.ToString());
-						temp+=gold;
+						int total=PlayerGameStatusSys.GetInt(type.ToString());
+						total+=gold;
 						TalkingDataControl.TDReward(gold,RewardType.DailyMissionReward,type);
-						PlayerGameStatusSys.SetInt(type.ToString(),temp);
+						PlayerGameStatusSys.SetInt(type.ToString(),total);
 					}
 					Config.dailyMissionList[4]=2;
 					isShow=false;
@@ -641,7 +641,7 @@ public class Page14DailyMission : MonoBehaviour {
 					PlayerGameStatusSys.Flush();
 				}
 			}
-			else if(num==4)
+			else if(slot==4)
 			{
 				if(GUI.Button(IknowBgRect,string.Empty,stopBtnStyle))
 				{
@@ -652,12 +652,12 @@ public class Page14DailyMission : MonoBehaviour {
 			{
 				if(GUI.Button(IknowBgRect,string.Empty,IknowBtnStyle))
 				{
-					int temp=PlayerGameStatusSys.GetInt(GameDataKey.Gold.ToString());
-					temp+=gold;
+					int total=PlayerGameStatusSys.GetInt(GameDataKey.Gold.ToString());
+					total+=gold;
 					PlayerGameStatusSys.SetInt(GameDataKey.GoldByPresent.ToString(),gold+PlayerGameStatusSys.GetInt(GameDataKey.GoldByPresent.ToString()));
 					TalkingDataControl.TDReward(gold,RewardType.DailyMissionReward,PropType.Gold);
 					
-					PlayerGameStatusSys.SetInt(GameDataKey.Gold.ToString(),temp);
+					PlayerGameStatusSys.SetInt(GameDataKey.Gold.ToString(),total);
 					
 					if(PlayerGameStatusSys.HasKey(GameDataKey.gainGold.ToString()))
 					{

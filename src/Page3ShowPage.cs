@@ -321,7 +321,7 @@ public class Page3ShowPage : MonoBehaviour
 
     void LoadShowPrompt()
     {
-        int num = RewardNumPrompt.getAchievementRewardNum();
+        int achievementCount = RewardNumPrompt.getAchievementRewardNum();
 
         // The reward badge counts login and online rewards, plus one when the saved last-lottery
         // date is not today. A never-saved date defaults to DateTime.MinValue, so the badge starts
@@ -336,10 +336,10 @@ public class Page3ShowPage : MonoBehaviour
         }
 
 
-        if (num != 0)
+        if (achievementCount != 0)
         {
             transform.FindChild("AchievementButton/Prompt").gameObject.SetActive(true);
-            transform.FindChild("AchievementButton/Prompt/Label").GetComponent<UILabel>().text = num.ToString();
+            transform.FindChild("AchievementButton/Prompt/Label").GetComponent<UILabel>().text = achievementCount.ToString();
         }
         else
         {

@@ -323,8 +323,8 @@ public class Page6BeginGame : MonoBehaviour {
 					// Column 1 of Stageproperty is the gold price and column 0 the amount granted
 					// per purchase.
 					if (GameConfig.Products.GoldCount >= Config.Stageproperty [0, 1]) {
-             int missile = PlayerGameStatusSys.GetInt(GameDataKey.Missile.ToString());
-             PlayerGameStatusSys.SetInt(GameDataKey.Missile.ToString(), missile + Config.Stageproperty[0,0]);
+             int missileCount = PlayerGameStatusSys.GetInt(GameDataKey.Missile.ToString());
+             PlayerGameStatusSys.SetInt(GameDataKey.Missile.ToString(), missileCount + Config.Stageproperty[0,0]);
              GameConfig.Products.GoldCount -= Config.Stageproperty[0,1];
              UpdatePropsValue();
 						 TalkingDataControl.TDVirtualCurrencyPurchase(VirtualCurrencyType.MissilePur.ToString(),Config.Stageproperty [0, 0], Config.Stageproperty [0, 1]);
@@ -341,8 +341,8 @@ public class Page6BeginGame : MonoBehaviour {
                 break;
             case "Buy2":
 					if (GameConfig.Products.GoldCount >= Config.Stageproperty [1, 1]) {
-             int nitrogen = PlayerGameStatusSys.GetInt(GameDataKey.Nitrogen.ToString());
-             PlayerGameStatusSys.SetInt(GameDataKey.Nitrogen.ToString(), nitrogen + Config.Stageproperty[1,0]);
+             int nitrogenCount = PlayerGameStatusSys.GetInt(GameDataKey.Nitrogen.ToString());
+             PlayerGameStatusSys.SetInt(GameDataKey.Nitrogen.ToString(), nitrogenCount + Config.Stageproperty[1,0]);
              GameConfig.Products.GoldCount -= Config.Stageproperty[1,1];
              UpdatePropsValue();
 						 TalkingDataControl.TDVirtualCurrencyPurchase(VirtualCurrencyType.NitrogenPur.ToString(),Config.Stageproperty [1, 0], Config.Stageproperty [1, 1]);
@@ -357,8 +357,8 @@ public class Page6BeginGame : MonoBehaviour {
                 break;
             case "Buy3":
 					if (GameConfig.Products.GoldCount >= Config.Stageproperty [2, 1]) {
-             int invincible = PlayerGameStatusSys.GetInt(GameDataKey.Invincible.ToString());
-             PlayerGameStatusSys.SetInt(GameDataKey.Invincible.ToString(), invincible + Config.Stageproperty[2,0]);
+             int invincibleCount = PlayerGameStatusSys.GetInt(GameDataKey.Invincible.ToString());
+             PlayerGameStatusSys.SetInt(GameDataKey.Invincible.ToString(), invincibleCount + Config.Stageproperty[2,0]);
              GameConfig.Products.GoldCount -= Config.Stageproperty[2,1];
              UpdatePropsValue();
 						 TalkingDataControl.TDVirtualCurrencyPurchase(VirtualCurrencyType.InvinciblePur.ToString(),Config.Stageproperty [2, 0], Config.Stageproperty [2, 1]);
