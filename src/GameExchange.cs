@@ -214,22 +214,22 @@ public class GameExchange
         else
         {
             jsonStr = jsonStr.Replace("{", string.Empty).Replace("}", string.Empty);
-            string[] strArray = jsonStr.Split(new char[] { ',' });
+            string[] fields = jsonStr.Split(new char[] { ',' });
             // Assumes the sixth comma-separated field holds the goods as dash-separated counts,
             // e.g. "100-5-2-1-3" gives gold 100, emerald 5, nitrogen 2, invincible 1, missile 3.
             // Any other shape gives null.
-            if (strArray.Length < 6)
+            if (fields.Length < 6)
             {
                 return null;
             }
-            string[] goodsGold = strArray[5].Split(new char[] { ':' });
-            if (goodsGold.Length < 2)
+            string[] goodsField = fields[5].Split(new char[] { ':' });
+            if (goodsField.Length < 2)
             {
                 return null;
             }
-            goodsGold[1] = goodsGold[1].Replace("\"", string.Empty);
+            goodsField[1] = goodsField[1].Replace("\"", string.Empty);
             
-            string[] goodsNum = goodsGold[1].Split(new char[] { '-' });
+            string[] goodsNum = goodsField[1].Split(new char[] { '-' });
             if (goodsNum.Length < 5)
             {
                 return null;

@@ -460,16 +460,16 @@ public class Page3ShowPage : MonoBehaviour
             awardValue += "#0";
         }
 
-        string[] strArray = awardValue.Split('#');
-        int j = 0;
+        string[] awardFlags = awardValue.Split('#');
+        int slot = 0;
         // The first two unclaimed tiers fill the slots in order. Tiers 1 to 3 are skipped once
         // bikes 2, 3 and 4 are unlocked. For example, with "1#0#0#0#0" and bike 2 unlocked, tiers
         // 2 and 3 are shown.
-        for (int i = 0; i < strArray.Length; i++)
+        for (int i = 0; i < awardFlags.Length; i++)
         {
-            if (j < 2)
+            if (slot < 2)
             {
-                if (strArray[i] == "0")
+                if (awardFlags[i] == "0")
                 {
                     if (i == 1 && GameConfig.Motos[2].Unlocked)
                     {
@@ -485,8 +485,8 @@ public class Page3ShowPage : MonoBehaviour
                     }
                     else
                     {
-                        j++;
-                        SetProps(i, j);
+                        slot++;
+                        SetProps(i, slot);
                     }
                 }
             }
