@@ -42,15 +42,10 @@ public class MessageSys : MonoBehaviour
 		if (MessageSys.isPlayBecareful)
 		{
 			// Starting again whenever the animation is not playing means a short clip replays
-			// until the duration has passed; the time is taken only when the prompt first shows.
+			// until the duration has passed.
 			if (!this.becarefulInfo.gui.animation.isPlaying)
 			{
-				if (!this.becarefulInfo.gui.gameObject.activeSelf)
-				{
-					this.becarefulInfo.startPlayTime = Time.time;
-				}
-				this.becarefulInfo.gui.gameObject.SetActive(true);
-				this.becarefulInfo.gui.animation.Play();
+				this.becarefulInfo.Show();
 			}
 			else if (Time.time - this.becarefulInfo.startPlayTime > this.becarefulInfo.duration)
 			{
@@ -63,12 +58,7 @@ public class MessageSys : MonoBehaviour
 		{
 			if (!this.readyInfo.gui.animation.isPlaying)
 			{
-				if (!this.readyInfo.gui.gameObject.activeSelf)
-				{
-					this.readyInfo.startPlayTime = Time.time;
-				}
-				this.readyInfo.gui.gameObject.SetActive(true);
-				this.readyInfo.gui.animation.Play();
+				this.readyInfo.Show();
 			}
 			else if (Time.time - this.readyInfo.startPlayTime > this.readyInfo.duration)
 			{
@@ -83,12 +73,7 @@ public class MessageSys : MonoBehaviour
 		{
 			if (!this.goInfo.gui.animation.isPlaying)
 			{
-				if (!this.goInfo.gui.gameObject.activeSelf)
-				{
-					this.goInfo.startPlayTime = Time.time;
-				}
-				this.goInfo.gui.gameObject.SetActive(true);
-				this.goInfo.gui.animation.Play();
+				this.goInfo.Show();
 			}
 			else if (Time.time - this.goInfo.startPlayTime > this.goInfo.duration)
 			{
@@ -106,12 +91,7 @@ public class MessageSys : MonoBehaviour
 		{
 			if (!this.tapInfo.gui.animation.isPlaying)
 			{
-				if (!this.tapInfo.gui.gameObject.activeSelf)
-				{
-					this.tapInfo.startPlayTime = Time.time;
-				}
-				this.tapInfo.gui.gameObject.SetActive(true);
-				this.tapInfo.gui.animation.Play();
+				this.tapInfo.Show();
 				this.tapWordInfo.gui.gameObject.SetActive(true);
 				this.tapWordInfo.gui.animation.Play();
 			}
@@ -130,12 +110,7 @@ public class MessageSys : MonoBehaviour
 		{
 			if (!this.turnInfo.gui.animation.isPlaying)
 			{
-				if (!this.turnInfo.gui.gameObject.activeSelf)
-				{
-					this.turnInfo.startPlayTime = Time.time;
-				}
-				this.turnInfo.gui.gameObject.SetActive(true);
-				this.turnInfo.gui.animation.Play();
+				this.turnInfo.Show();
 			}
 			else if (Time.time - this.turnInfo.startPlayTime > this.turnInfo.duration)
 			{
@@ -225,6 +200,19 @@ public class MessageSys : MonoBehaviour
 			this.gui = gui;
 			this.duration = duration;
 			this.startPlayTime = startPlayTime;
+		}
+
+		/// <summary>
+		/// The time is taken only when the prompt first shows, not when a short clip replays.
+		/// </summary>
+		public void Show()
+		{
+			if (!this.gui.gameObject.activeSelf)
+			{
+				this.startPlayTime = Time.time;
+			}
+			this.gui.gameObject.SetActive(true);
+			this.gui.animation.Play();
 		}
 
 		public GUITexture gui;
