@@ -85,12 +85,6 @@ public class Page14DailyMission : MonoBehaviour {
 	
 	private DateTime nextMidnight;
 	
-	/// <summary>
-	/// Day number of the last completion; it is static so the static Init can fill it before any
-	/// screen exists.
-	/// </summary>
-	private static int lastCompleteDay;
-	
 	private float position;
 	
 	private int num_on;
@@ -181,10 +175,6 @@ public class Page14DailyMission : MonoBehaviour {
 		// after a second's delay.
 		time=Time.time-1;
 		
-		// With no stored day, today is the default, which makes the gap zero and leaves the streak
-		// as it is.
-		lastCompleteDay=PlayerGameStatusSys.GetInt(GameDataKey.completedDay.ToString(),getCurrentDay());
-		
 		// Next local midnight, the target of the countdown.
 		nextMidnight=new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day).AddDays(1);
 	}
@@ -195,7 +185,6 @@ public class Page14DailyMission : MonoBehaviour {
 	/// </summary>
 	public static void Init()
 	{
-		lastCompleteDay=PlayerGameStatusSys.GetInt(GameDataKey.completedDay.ToString(),getCurrentDay());
 		Config.letterCount=PlayerGameStatusSys.GetInt(GameDataKey.LetterCount.ToString());
 		Config.dailyMissionDays=PlayerGameStatusSys.GetInt(GameDataKey.dailyMissionDays.ToString(),0);
 		Config.seriesDays=PlayerGameStatusSys.GetInt(GameDataKey.seriesDays.ToString(),0);
@@ -405,8 +394,11 @@ public class Page14DailyMission : MonoBehaviour {
 	/// </summary>
 	private static void IsSeriesDay()
 	{
+		// The saved day of the last completion is read here, so a completion saved while the game
+		// stayed open counts. With no stored day, today is the default, which makes the gap zero
+		// and leaves the streak as it is.
+		int daysSince=getCurrentDay()-PlayerGameStatusSys.GetInt(GameDataKey.completedDay.ToString(),getCurrentDay());
 		// A gap of 0, or 1 without the word finished, leaves everything unchanged.
-		int daysSince=getCurrentDay()-lastCompleteDay;
 		if(daysSince==1&&Config.letterCount==5)
 		{
 			Config.dailyMissionDays=0;
@@ -499,7 +491,6 @@ public class Page14DailyMission : MonoBehaviour {
 			// Letter progress is cleared before IsSeriesDay runs, so the streak check reads the
 			// in-memory count.
 			PlayerGameStatusSys.SetInt(GameDataKey.LetterCount.ToString(),0);
-			lastCompleteDay=PlayerGameStatusSys.GetInt(GameDataKey.completedDay.ToString(),getCurrentDay());
 			IsSeriesDay();
 			ResetWord();
 			
