@@ -107,7 +107,7 @@ public class GameExchange
             form.AddField(key, parameters[key].ToString());
         }
         
-        double currentMS = DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond;
+        DateTime startTime = DateTime.Now;
         
         try
         {
@@ -116,8 +116,8 @@ public class GameExchange
             
             // Blocks the calling thread, polling every 500 ms until done or past the timeout.
             while (!www.isDone) {
-                if (DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond - currentMS > timeout) {
-                    Debug.Log("CreatePostHttpResponse time out: " + (DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond - currentMS));
+                if ((DateTime.Now - startTime).TotalMilliseconds > timeout) {
+                    Debug.Log("CreatePostHttpResponse time out: " + (DateTime.Now - startTime).TotalMilliseconds);
                     return responseContent;
                 }
                 
@@ -160,7 +160,7 @@ public class GameExchange
             return responseContent;
         }
         
-        double currentMS = DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond;
+        DateTime startTime = DateTime.Now;
         
         try
         {
@@ -182,8 +182,8 @@ public class GameExchange
             }
             
             while (!www.isDone) {
-                if (DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond - currentMS > timeout) {
-                    Debug.Log("CreateGetHttpResponse time out: " + (DateTime.Now.Ticks / (double)TimeSpan.TicksPerMillisecond - currentMS));
+                if ((DateTime.Now - startTime).TotalMilliseconds > timeout) {
+                    Debug.Log("CreateGetHttpResponse time out: " + (DateTime.Now - startTime).TotalMilliseconds);
                     return responseContent;
                 }
                 
